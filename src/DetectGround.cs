@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DetectGround : MonoBehaviour
+{
+    public Player myPlayer;
+
+    public DetectGround()
+    {
+    }
+
+    /// <summary>
+    /// Reached by name through SendMessage; renaming breaks the relay to ApplyLocX.
+    /// </summary>
+    public void SendLocX(int X)
+    {
+        ((Component)this.myPlayer).SendMessage("ApplyLocX", X);
+    }
+
+    public void SendLocY(int Y)
+    {
+        ((Component)this.myPlayer).SendMessage("ApplyLocY", Y);
+    }
+}

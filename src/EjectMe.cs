@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class EjectMe : MonoBehaviour
+{
+    public EjectMe()
+    {
+    }
+
+    /// <summary>
+    /// Reactivates the object and flings it with a random velocity; OffMe hides it again 3 seconds
+    /// later.
+    /// </summary>
+    public void EjectThis()
+    {
+        base.gameObject.SetActive(true);
+        float single = (float)Random.Range(50000, 100000);
+        base.transform.localRotation = new Quaternion(0f, 0f, (float)Random.Range(0, 360), 0f);
+        base.transform.localPosition = new Vector3(base.transform.position.x + (float)Random.Range(-100, 100), base.transform.position.y + (float)Random.Range(-100, 100), -1f);
+        base.GetComponent<Rigidbody2D>().velocity = base.transform.TransformDirection(new Vector3((float)Random.Range(-100, 100), -500f, single));
+        // Invoked by name; OffMe puts the body to sleep before deactivating it.
+        base.Invoke("OffMe", 3f);
+    }
+
+    private void OffMe()
+    {
+        base.GetComponent<Rigidbody2D>().Sleep();
+        base.gameObject.SetActive(false);
+    }
+
+    private void Start()
+    {
+    }
+}

@@ -1,0 +1,855 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shop screen: buys from an eight-item stock and sells from the player's six gear slots, which are
+/// shown three at a time by row.
+/// </summary>
+public class UIShop : MonoBehaviour
+{
+	[SerializeField]
+	private TMPro.TextMeshProUGUI textVendor;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI textRestock;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI tips;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI upgradeText1;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI upgradeText2;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI equipInfoText;
+
+	[SerializeField]
+	private GameObject myUnlock;
+
+	[SerializeField]
+	private GameObject Dialog;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI CashTxt;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI YesTxt;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI NoTxt;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI Upgrade1Txt;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI Upgrade2Txt;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI sales;
+
+	[SerializeField]
+	private GameObject Upgrade;
+
+	[SerializeField]
+	private GameObject SwitchButton;
+
+	[SerializeField]
+	private GameObject SwitchButton2;
+
+	[SerializeField]
+	private RectTransform EtagerePos;
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] equipPriceTags = new TMPro.TextMeshProUGUI[3];
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] equipDurability = new TMPro.TextMeshProUGUI[3];
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] equipLevel = new TMPro.TextMeshProUGUI[3];
+
+	[SerializeField]
+	private GameObject[] equipTag1 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] equipTag2 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] equipTag3 = new GameObject[3];
+
+	private GameObject[,] equipTag = new GameObject[3, 3];
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] shopPriceTags = new TMPro.TextMeshProUGUI[8];
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] shopDurability = new TMPro.TextMeshProUGUI[8];
+
+	[SerializeField]
+	private TMPro.TextMeshProUGUI[] shopLevel = new TMPro.TextMeshProUGUI[8];
+
+	[SerializeField]
+	private GameObject[] shopTag1 = new GameObject[8];
+
+	[SerializeField]
+	private GameObject[] shopTag2 = new GameObject[8];
+
+	[SerializeField]
+	private GameObject[] shopTag3 = new GameObject[8];
+
+	private GameObject[,] shopTag = new GameObject[8, 3];
+
+	[SerializeField]
+	private GameObject[] shopItem = new GameObject[8];
+
+	[SerializeField]
+	private GameObject[] equipItem = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsFond1 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsFond2 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsFond3 = new GameObject[3];
+
+	private GameObject[,] InfoMiniSlotsFond = new GameObject[3, 3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsRune1 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsRune2 = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] InfoMiniSlotsRune3 = new GameObject[3];
+
+	private GameObject[,] InfoMiniSlotsRune = new GameObject[3, 3];
+
+	[SerializeField]
+	private GameObject[] InfoWeapon = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] Weapon = new GameObject[3];
+
+	[SerializeField]
+	private GameObject[] EquipHolder = new GameObject[3];
+
+	public bool firstRow = true;
+
+	private bool restock;
+
+	private int tipNum;
+
+	private bool isBuying = true;
+
+	private int buyItem;
+
+	private int sellItem;
+
+	private IFormatProvider cultureInfoObject;
+
+	private static UIShop _instance;
+
+	/// <summary>
+	/// Looked up in the scene on first access; stays null if the scene has no UIShop.
+	/// </summary>
+	public static UIShop Instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = FindObjectOfType<UIShop>();
+			}
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// Copies the inspector rows into 2D grids indexed [item, slot]. The two layouts differ:
+	/// equipTagN is item N's three slot tags, while shopTagN is slot N across all eight offers.
+	/// </summary>
+	private void Awake()
+	{
+		for (int i = 0; i < 3; i++)
+		{
+			equipTag[0, i] = equipTag1[i];
+			equipTag[1, i] = equipTag2[i];
+			equipTag[2, i] = equipTag3[i];
+			InfoMiniSlotsRune[0, i] = InfoMiniSlotsRune1[i];
+			InfoMiniSlotsRune[1, i] = InfoMiniSlotsRune2[i];
+			InfoMiniSlotsRune[2, i] = InfoMiniSlotsRune3[i];
+			InfoMiniSlotsFond[0, i] = InfoMiniSlotsFond1[i];
+			InfoMiniSlotsFond[1, i] = InfoMiniSlotsFond2[i];
+			InfoMiniSlotsFond[2, i] = InfoMiniSlotsFond3[i];
+		}
+		for (int i = 0; i < 8; i++)
+		{
+			shopTag[i, 0] = shopTag1[i];
+			shopTag[i, 1] = shopTag2[i];
+			shopTag[i, 2] = shopTag3[i];
+		}
+	}
+
+	/// <summary>
+	/// Rebuilds the whole screen. SwitchRow also calls it, so it must be safe to run again.
+	/// </summary>
+	public void InitUI()
+	{
+		Upgrade1Txt.text = Main.upgrateTXT[0];
+		Upgrade2Txt.text = Main.upgrateTXT[1];
+		EtagerePos.anchoredPosition = new Vector2(1250f, -270f);
+		equipInfoText.text = string.Empty;
+		YesTxt.text = Main.mainTXT[4];
+		NoTxt.text = Main.mainTXT[5];
+		upgradeText1.text = Main.upgrateTXT[0];
+		upgradeText2.text = Main.upgrateTXT[1];
+		if (Main.UpgradedGame)
+		{
+			SwitchButton.SetActive(value: true);
+			SwitchButton2.SetActive(value: true);
+		}
+		else
+		{
+			SwitchButton.SetActive(value: false);
+			SwitchButton2.SetActive(value: false);
+		}
+		myUnlock.SetActive(value: false);
+		CheckRestock();
+		CashTxt.text = string.Empty + Main.TotalCash;
+		sales.text = Main.shopTXT[7];
+		// When none of the six slots holds gear and the player can't afford offer 0, that offer
+		// becomes type 1 priced at exactly the cash left, so a new player can always buy one. This
+		// runs before CalcShopItems, so a restock in the same call replaces it.
+		bool flag = true;
+		for (int i = 0; i < 6; i++)
+		{
+			if (Main.myEquipType[i] != 0)
+			{
+				flag = false;
+			}
+		}
+		if (flag && Main.TotalCash < Main.myEquipPriceShop[0])
+		{
+			Main.myEquipTypeShop[0] = 1;
+			Main.myEquipPriceShop[0] = Main.TotalCash;
+		}
+		if (restock)
+		{
+			CalcShopItems();
+		}
+		tipNum = UnityEngine.Random.Range(0, Main.tips.Length);
+		tips.text = Main.tips[tipNum];
+		Dialog.SetActive(value: false);
+		textVendor.text = Main.shopTXT[0];
+		// Row offset: the first row shows gear slots 0-2, the second shows slots 3-5.
+		int num = 0;
+		if (!firstRow)
+		{
+			num = 3;
+		}
+		for (int j = 0; j < 8; j++)
+		{
+			shopItem[j].GetComponent<Equipment>().ConvertEquip(j);
+			for (int k = 0; k < 3; k++)
+			{
+				shopTag[j, k].SetActive(value: false);
+				// One tag per rune slot: with nbrslotsShop 2, tags 0 and 1 are on.
+				if (Main.nbrslotsShop[j] > k)
+				{
+					shopTag[j, k].SetActive(value: true);
+				}
+			}
+			shopDurability[j].text = string.Empty + Main.durabilityShop[j];
+			shopLevel[j].text = Main.mainTXT[17] + Main.levelShop[j];
+			shopPriceTags[j].text = string.Empty + Main.myEquipPriceShop[j];
+		}
+		// The state is Forge only while owned gear is converted, and is set to Shop afterwards.
+		DCManager.Instance.myState = DC.gameState.Forge;
+		for (int l = 0; l < 3; l++)
+		{
+			equipItem[l].GetComponent<Equipment>().ConvertEquip(l + num);
+			for (int m = 0; m < 3; m++)
+			{
+				equipTag[l, m].SetActive(value: false);
+				if (Main.nbrslots[l + num] > m)
+				{
+					equipTag[l, m].SetActive(value: true);
+				}
+			}
+			equipDurability[l].text = string.Empty + Main.durability[l + num];
+			equipLevel[l].text = string.Empty + Main.level[l + num];
+			equipPriceTags[l].text = string.Empty + Main.myEquipPrice[l + num];
+		}
+		InitWeaponSlot();
+		DCManager.Instance.myState = DC.gameState.Shop;
+		if (Main.UpgradedGame)
+		{
+			Upgrade.SetActive(value: false);
+		}
+		else
+		{
+			Upgrade.SetActive(value: true);
+		}
+	}
+
+	/// <summary>
+	/// Rolls a fresh stock for all eight offers and saves it. Type is 1-3 because the int upper
+	/// bound is exclusive. Subtype is 0 to min(PlayerLvl+1, 15)-1.
+	/// </summary>
+	private void CalcShopItems()
+	{
+		bool flag = false;
+		for (int i = 0; i < 8; i++)
+		{
+			Main.myEquipTypeShop[i] = UnityEngine.Random.Range(1, 4);
+			if (Main.myEquipTypeShop[i] == 3)
+			{
+				flag = true;
+			}
+			int num = Main.PlayerLvl + 1;
+			if (num > 15)
+			{
+				num = 15;
+			}
+			Main.myEquipSubTypeShop[i] = UnityEngine.Random.Range(0, num);
+			Main.myEquipcolorShop[i] = UnityEngine.Random.Range(0, Main.colorEquip.Length);
+			// Durability = 10·lvl + random in [lvl, 10·lvl) + 5·subtype. At level 2 with subtype 1
+			// that gives 20 + (2..19) + 5 = 27..44.
+			Main.durabilityShop[i] = 10 * Main.PlayerLvl + UnityEngine.Random.Range(Main.PlayerLvl, 10 * Main.PlayerLvl) + Main.myEquipSubTypeShop[i] * 5;
+			// This roll is both the rune slot count (0-3) and the markup: 0, 10, 20 or 30 percent,
+			// plus 2 per subtype step. For durability 30, 2 slots and subtype 1: 120 + 24 + 2 =
+			// 146.
+			int num2 = UnityEngine.Random.Range(0, 4);
+			int num3 = 4 * Main.durabilityShop[i];
+			switch (num2)
+			{
+			case 1:
+				num3 = num3 + num3 * 10 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				break;
+			case 2:
+				num3 = num3 + num3 * 20 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				break;
+			case 3:
+				num3 = num3 + num3 * 30 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				break;
+			}
+			// Shields keep a fifth of the durability, but the price was already set from the full
+			// value.
+			if (Main.myEquipTypeShop[i] == 3)
+			{
+				Main.durabilityShop[i] /= 5;
+			}
+			Main.nbrslotsShop[i] = num2;
+			Main.myEquipPriceShop[i] = num3;
+			Main.levelShop[i] = Main.PlayerLvl;
+			// If none of the eight rolls was a shield, the last offer becomes one, so every stock
+			// holds at least one shield. Its price and slot count stay as rolled.
+			if (i == 7 && !flag)
+			{
+				Main.myEquipTypeShop[i] = 3;
+				Main.durabilityShop[i] /= 5;
+			}
+		}
+		Save.PlayerPrefs();
+	}
+
+	private void CheckRestock()
+	{
+		// The stamp is saved with ToLongTimeString, a time of day only, so it parses onto today's
+		// date. A stamp from a later hour on an earlier day therefore lies in the future, and the
+		// negative span forces a restock. A zero price on offer 0 means no stock has been rolled
+		// yet.
+		DateTime dateTime = DateTime.Parse(Main.lastRestockShop, cultureInfoObject);
+		string text = string.Empty;
+		double totalMinutes = (DateTime.Now - dateTime).TotalMinutes;
+		if (totalMinutes > 60.0 || totalMinutes < 0.0 || Main.myEquipPriceShop[0] == 0)
+		{
+			restock = true;
+			Main.lastRestockShop = DateTime.Now.ToLongTimeString();
+			Save.PlayerPrefs();
+			text = Main.shopTXT[8] + "60 min";
+			textRestock.text = text;
+		}
+		else
+		{
+			restock = false;
+			// Minutes left are truncated: after 12.7 minutes this shows 48.
+			text = Main.shopTXT[8] + (60 - (int)totalMinutes) + " min";
+			textRestock.text = text;
+		}
+	}
+
+	/// <summary>
+	/// Refreshes the three visible gear cards. An empty slot (type 0) hides both its info panel and
+	/// its weapon image.
+	/// </summary>
+	private void InitWeaponSlot()
+	{
+		int num = 0;
+		if (!firstRow)
+		{
+			num = 3;
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			if (Main.myEquipType[i + num] != 0)
+			{
+				InfoWeapon[i].SetActive(value: true);
+				Weapon[i].SetActive(value: true);
+				equipLevel[i].text = Main.mainTXT[17] + Main.level[i + num];
+				equipDurability[i].text = string.Empty + Main.durability[i + num];
+				equipPriceTags[i].text = string.Empty + Main.myEquipPrice[i + num];
+				DCManager.Instance.myState = DC.gameState.Forge;
+				equipItem[i].GetComponent<Equipment>().ConvertEquip(i + num);
+				DCManager.Instance.myState = DC.gameState.Shop;
+				for (int j = 0; j < 3; j++)
+				{
+					equipTag[i, j].SetActive(value: false);
+					if (Main.nbrslots[i + num] > j)
+					{
+						equipTag[i, j].SetActive(value: true);
+						// Each shown rune slot uses its rune sprite for both background and fill,
+						// and fills by slotPurcent: 40 gives 0.4.
+						InfoMiniSlotsRune[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + num, j]];
+						InfoMiniSlotsFond[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + num, j]];
+						InfoMiniSlotsRune[i, j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + num, j] / 100f;
+					}
+					else
+					{
+						equipTag[i, j].SetActive(value: false);
+					}
+				}
+			}
+			else
+			{
+				InfoWeapon[i].SetActive(value: false);
+				Weapon[i].SetActive(value: false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Steps forward, wrapping to the first tip after the last.
+	/// </summary>
+	public void nextTip()
+	{
+		tipNum++;
+		if (tipNum == Main.tips.Length)
+		{
+			tipNum = 0;
+		}
+		tips.text = Main.tips[tipNum];
+	}
+
+	/// <summary>
+	/// Steps backward, wrapping to the last tip before the first.
+	/// </summary>
+	public void previousTip()
+	{
+		tipNum--;
+		if (tipNum == -1)
+		{
+			tipNum = Main.tips.Length - 1;
+		}
+		tips.text = Main.tips[tipNum];
+	}
+
+	public void ChooseBuyItem(int numItem)
+	{
+		// Buttons pass 1-8; this turns it into a 0-based offer index.
+		numItem--;
+		buyItem = numItem;
+		AudioController.Play("MenuSelect");
+		Dialog.SetActive(value: true);
+		textVendor.text = Main.shopTXT[1] + Main.myEquipPriceShop[numItem] + "<size=150%><sprite=0><size=100%>?";
+		isBuying = true;
+		string text = string.Empty;
+		string text2 = string.Empty;
+		string text3 = string.Empty;
+		switch (Main.myEquipTypeShop[buyItem])
+		{
+		case 1:
+			text2 = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
+			text3 = Main.equipTXT[0];
+			break;
+		case 2:
+			text2 = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
+			text3 = Main.equipTXT[1];
+			break;
+		case 3:
+			text2 = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
+			text3 = Main.equipTXT[2];
+			break;
+		}
+		equipInfoText.text = text + text2 + " " + text3;
+		// Language 2 puts the kind before the subtype name.
+		if (Main.Language == 2)
+		{
+			equipInfoText.text = text + text3 + " " + text2;
+		}
+		// Text over 44 characters is shrunk to 80 percent to fit.
+		if (equipInfoText.text.Length > 44)
+		{
+			equipInfoText.text = "<size=80%>" + equipInfoText.text;
+		}
+	}
+
+	public void ChooseSellItem(int numItem)
+	{
+		// Buttons pass 1-3 within the visible row. sellItem stays row-relative and num adds the
+		// row offset, while numItem itself is shifted by 3 further down.
+		numItem--;
+		sellItem = numItem;
+		AudioController.Play("MenuSelect");
+		string text = string.Empty;
+		string text2 = string.Empty;
+		string text3 = string.Empty;
+		string text4 = string.Empty;
+		string text5 = string.Empty;
+		int num = 0;
+		if (!firstRow)
+		{
+			num = 3;
+		}
+		// Builds name prefixes only from runes at slotPurcent 100. Rune values v and v+7 map to
+		// the same word (1/8, 5/12, 6/13, 7/14), and values above 7 also add equipTXT[3].
+		for (int i = 0; i < 3; i++)
+		{
+			if (Main.slot[sellItem + num, i] > 7 && Main.slotPurcent[sellItem + num, i] == 100)
+			{
+				text = Main.equipTXT[3] + " ";
+			}
+			if ((Main.slot[sellItem + num, i] == 1 || Main.slot[sellItem + num, i] == 8) && Main.slotPurcent[sellItem + num, i] == 100)
+			{
+				text2 = Main.equipTXT[4] + " ";
+			}
+			if ((Main.slot[sellItem + num, i] > 1 && Main.slot[sellItem + num, i] < 5) || (Main.slot[sellItem + num, i] > 8 && Main.slot[sellItem + num, i] < 12 && Main.slotPurcent[sellItem + num, i] == 100))
+			{
+				text3 = Main.equipTXT[5] + " ";
+			}
+			if ((Main.slot[sellItem + num, i] == 5 || Main.slot[sellItem + num, i] == 12) && Main.slotPurcent[sellItem + num, i] == 100)
+			{
+				text3 = Main.equipTXT[6] + " ";
+			}
+			if ((Main.slot[sellItem + num, i] == 6 || Main.slot[sellItem + num, i] == 13) && Main.slotPurcent[sellItem + num, i] == 100)
+			{
+				text3 = Main.equipTXT[7] + " ";
+			}
+			if ((Main.slot[sellItem + num, i] == 7 || Main.slot[sellItem + num, i] == 14) && Main.slotPurcent[sellItem + num, i] == 100)
+			{
+				text3 = Main.equipTXT[8] + " ";
+			}
+		}
+		switch (Main.myEquipType[sellItem + num])
+		{
+		case 1:
+			text4 = Main.swordTXT[Main.myEquipSubType[sellItem + num]];
+			text5 = Main.equipTXT[0];
+			break;
+		case 2:
+			text4 = Main.maceTXT[Main.myEquipSubType[sellItem + num]];
+			text5 = Main.equipTXT[1];
+			break;
+		case 3:
+			text4 = Main.shieldTXT[Main.myEquipSubType[sellItem + num]];
+			text5 = Main.equipTXT[2];
+			if (text2 == "Renforcée")
+			{
+				text2 = "Renforcé";
+			}
+			break;
+		}
+		equipInfoText.text = text + text2 + text3 + text4 + " " + text5;
+		if (Main.Language == 2)
+		{
+			equipInfoText.text = text + text5 + " " + text4 + " " + text3 + text2;
+		}
+		if (equipInfoText.text.Length > 44)
+		{
+			equipInfoText.text = "<size=80%>" + equipInfoText.text;
+		}
+		if (!firstRow)
+		{
+			numItem += 3;
+		}
+		isBuying = false;
+		// Without the paid unlock, the third card opens the upgrade screen instead of a sale.
+		if (sellItem == 2 && !Main.UpgradedGame)
+		{
+			DCManager.Instance.myState = DC.gameState.Upgrade;
+			DCManager.Instance.initUI();
+		}
+		else if (Main.myEquipType[numItem] != 0)
+		{
+			Dialog.SetActive(value: true);
+			textVendor.text = Main.shopTXT[2] + Main.myEquipPrice[numItem] + "<size=150%><sprite=0><size=100%>?";
+		}
+		else
+		{
+			Dialog.SetActive(value: false);
+			textVendor.text = Main.shopTXT[6];
+		}
+	}
+
+	/// <summary>
+	/// Confirms or cancels the pending buy or sell; isBuying tells which one ChooseBuyItem or
+	/// ChooseSellItem set up.
+	/// </summary>
+	public void Choice(bool yes)
+	{
+		equipInfoText.text = string.Empty;
+		int num = 0;
+		if (!firstRow)
+		{
+			num = 3;
+		}
+		if (yes)
+		{
+			if (isBuying)
+			{
+				bool flag = false;
+				// Without the unlock only slots 0 and 1 take purchases; with it, all six do.
+				int num2 = 2;
+				int num3 = 0;
+				if (Main.UpgradedGame)
+				{
+					num2 = 6;
+				}
+				// Scans downward and keeps the last hit, so the lowest empty slot wins.
+				for (int num4 = num2 - 1; num4 >= 0; num4--)
+				{
+					if (Main.myEquipType[num4] == 0)
+					{
+						flag = true;
+						num3 = num4;
+					}
+				}
+				if (flag)
+				{
+					if (Main.TotalCash >= Main.myEquipPriceShop[buyItem])
+					{
+						AudioController.Play("Coin");
+						Main.TotalCash -= Main.myEquipPriceShop[buyItem];
+						CashTxt.text = string.Empty + Main.TotalCash;
+						Dialog.SetActive(value: false);
+						textVendor.text = Main.shopTXT[3];
+						Main.myEquipType[num3] = Main.myEquipTypeShop[buyItem];
+						Main.myEquipSubType[num3] = Main.myEquipSubTypeShop[buyItem];
+						Main.durability[num3] = Main.durabilityShop[buyItem];
+						Main.nbrslots[num3] = Main.nbrslotsShop[buyItem];
+						// A bought item starts with empty runes and resells for half its price:
+						// bought for 146, it sells for 73.
+						Main.slot[num3, 0] = 0;
+						Main.slot[num3, 1] = 0;
+						Main.slot[num3, 2] = 0;
+						Main.slotPurcent[num3, 0] = 0;
+						Main.slotPurcent[num3, 1] = 0;
+						Main.slotPurcent[num3, 2] = 0;
+						Main.level[num3] = Main.levelShop[buyItem];
+						Main.myEquipPrice[num3] = Main.myEquipPriceShop[buyItem] / 2;
+						Main.myEquipcolor[num3] = Main.myEquipcolorShop[buyItem];
+						Main.equiped[num3] = false;
+						// Auto-equips the purchase only when nothing of its kind is equipped yet
+						// (types 1-2 count as weapons, type 3 as a shield).
+						if (Main.myEquipType[num3] == 1 || Main.myEquipType[num3] == 2)
+						{
+							bool flag2 = true;
+							for (int i = 0; i < 6; i++)
+							{
+								if (Main.equiped[i] && (Main.myEquipType[i] == 1 || Main.myEquipType[i] == 2))
+								{
+									flag2 = false;
+								}
+							}
+							if (flag2)
+							{
+								Main.equiped[num3] = true;
+								Main.WeaponDurability = Main.durability[num3];
+								Main.typeWeapon = Main.myEquipType[num3];
+								Main.levelWeapon = Main.level[num3];
+							}
+						}
+						else
+						{
+							bool flag3 = true;
+							for (int j = 0; j < 6; j++)
+							{
+								if (Main.equiped[j] && Main.myEquipType[j] == 3)
+								{
+									flag3 = false;
+								}
+							}
+							if (flag3)
+							{
+								Main.equiped[num3] = true;
+								Main.ShieldDurability = Main.durability[num3];
+							}
+						}
+						// The unlock notice appears once, on the first purchase.
+						if (!Main.FirstBuy)
+						{
+							Main.FirstBuy = true;
+							ShowUnlock(1, 3);
+						}
+						DCManager.Instance.ChangeIconWeapon();
+						Save.PlayerPrefs();
+						InitWeaponSlot();
+					}
+					else
+					{
+						AudioController.Play("NotGood");
+						Dialog.SetActive(value: false);
+						textVendor.text = Main.shopTXT[4];
+					}
+				}
+				else
+				{
+					AudioController.Play("NotGood");
+					Dialog.SetActive(value: false);
+					textVendor.text = Main.shopTXT[5];
+				}
+			}
+			else
+			{
+				AudioController.Play("Coin");
+				// Selling credits the stored resale price. If the item was equipped, the matching
+				// durability is zeroed.
+				Main.TotalCash += Main.myEquipPrice[sellItem + num];
+				CashTxt.text = string.Empty + Main.TotalCash;
+				Dialog.SetActive(value: false);
+				textVendor.text = Main.shopTXT[3];
+				if (Main.equiped[sellItem + num] && (Main.myEquipType[sellItem + num] == 1 || Main.myEquipType[sellItem + num] == 2))
+				{
+					Main.WeaponDurability = 0;
+					Main.equiped[sellItem + num] = false;
+					Main.myEquipType[sellItem + num] = 0;
+				}
+				if (Main.equiped[sellItem + num] && Main.myEquipType[sellItem + num] == 3)
+				{
+					Main.ShieldDurability = 0;
+					Main.equiped[sellItem + num] = false;
+					Main.myEquipType[sellItem + num] = 0;
+				}
+				// If no weapon stays equipped, owned unequipped weapons are marked equipped and
+				// WeaponDurability is taken from them; shields get the same pass only in this
+				// case.
+				bool flag4 = true;
+				for (int k = 0; k < 6; k++)
+				{
+					if (Main.equiped[k] && (Main.myEquipType[k] == 1 || Main.myEquipType[k] == 2))
+					{
+						flag4 = false;
+					}
+				}
+				if (flag4)
+				{
+					for (int l = 0; l < 6; l++)
+					{
+						if (!Main.equiped[l] && (Main.myEquipType[l] == 1 || Main.myEquipType[l] == 2))
+						{
+							Main.equiped[l] = true;
+							Main.WeaponDurability = Main.durability[l];
+						}
+					}
+					flag4 = true;
+					for (int m = 0; m < 6; m++)
+					{
+						if (Main.equiped[m] && Main.myEquipType[m] == 3)
+						{
+							flag4 = false;
+						}
+					}
+					if (flag4)
+					{
+						for (int n = 0; n < 6; n++)
+						{
+							if (!Main.equiped[n] && Main.myEquipType[n] == 3)
+							{
+								Main.equiped[n] = true;
+								Main.ShieldDurability = Main.durability[n];
+							}
+						}
+					}
+				}
+				// Shifts every later slot down one so owned gear stays packed from slot 0;
+				// equiped.Length serves as the slot count. The freed last slot is reset to empty,
+				// with level 1.
+				for (int num4 = sellItem + num; num4 < Main.equiped.Length - 1; num4++)
+				{
+					Main.myEquipType[num4] = Main.myEquipType[num4 + 1];
+					Main.myEquipSubType[num4] = Main.myEquipSubType[num4 + 1];
+					Main.durability[num4] = Main.durability[num4 + 1];
+					Main.level[num4] = Main.level[num4 + 1];
+					Main.myEquipcolor[num4] = Main.myEquipcolor[num4 + 1];
+					Main.nbrslots[num4] = Main.nbrslots[num4 + 1];
+					Main.slot[num4, 0] = Main.slot[num4 + 1, 0];
+					Main.slot[num4, 1] = Main.slot[num4 + 1, 1];
+					Main.slot[num4, 2] = Main.slot[num4 + 1, 2];
+					Main.slotPurcent[num4, 0] = Main.slotPurcent[num4 + 1, 0];
+					Main.slotPurcent[num4, 1] = Main.slotPurcent[num4 + 1, 1];
+					Main.slotPurcent[num4, 2] = Main.slotPurcent[num4 + 1, 2];
+					Main.equiped[num4] = Main.equiped[num4 + 1];
+					Main.myEquipPrice[num4] = Main.myEquipPrice[num4 + 1];
+				}
+				Main.myEquipType[Main.equiped.Length - 1] = 0;
+				Main.myEquipSubType[Main.equiped.Length - 1] = 0;
+				Main.durability[Main.equiped.Length - 1] = 0;
+				Main.level[Main.equiped.Length - 1] = 1;
+				Main.myEquipcolor[Main.equiped.Length - 1] = 0;
+				Main.nbrslots[Main.equiped.Length - 1] = 0;
+				Main.slot[Main.equiped.Length - 1, 0] = 0;
+				Main.slot[Main.equiped.Length - 1, 1] = 0;
+				Main.slot[Main.equiped.Length - 1, 2] = 0;
+				Main.slotPurcent[Main.equiped.Length - 1, 0] = 0;
+				Main.slotPurcent[Main.equiped.Length - 1, 1] = 0;
+				Main.slotPurcent[Main.equiped.Length - 1, 2] = 0;
+				Main.equiped[Main.equiped.Length - 1] = false;
+				Main.myEquipPrice[Main.equiped.Length - 1] = 0;
+				Save.PlayerPrefs();
+				DCManager.Instance.ChangeIconWeapon();
+				InitWeaponSlot();
+			}
+		}
+		else
+		{
+			Dialog.SetActive(value: false);
+			textVendor.text = Main.shopTXT[6];
+			AudioController.Play("Cancel");
+		}
+	}
+
+	private void ShowUnlock(int unlockType, int unlockNum)
+	{
+		myUnlock.SetActive(value: true);
+		myUnlock.GetComponent<UnlockInfo>().UpdateInfo(unlockType, unlockNum);
+		AudioController.Play("Fanfare");
+	}
+
+	public void CloseUnlock()
+	{
+		myUnlock.SetActive(value: false);
+	}
+
+	/// <summary>
+	/// Toggles between gear rows 0-2 and 3-5, then redraws everything.
+	/// </summary>
+	public void SwitchRow()
+	{
+		AudioController.Play("Switch");
+		if (firstRow)
+		{
+			firstRow = false;
+		}
+		else
+		{
+			firstRow = true;
+		}
+		InitUI();
+	}
+}
