@@ -660,6 +660,8 @@ public class GameData : MonoBehaviour {
 				if(test>maxLife)test=maxLife;
 				
 				Main.Life+=(int)test;
+				// The stamp moves past the periods credited, so Timer does not credit them again.
+				Main.lastLostLife = lLife.AddSeconds(900*(int)test).ToLongTimeString();
 				
 				// Save only runs when the clamp fires. A gain that stays at or under maxLife
 				// changes Main.Life in memory but is not saved here.

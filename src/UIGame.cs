@@ -61,7 +61,7 @@ public class UIGame : MonoBehaviour
 
     public GameObject[] Ingrediants = new GameObject[5];
     public TextMeshProUGUI[] MultiplicatorsTXT = new TextMeshProUGUI[6];
-    public GameObject[] Minerals = new GameObject[6];
+    public GameObject[] Minerals = new GameObject[7];
 
     public Image Fader; // fading to black
     [SerializeField] private GameObject WeapTooLow;

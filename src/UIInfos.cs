@@ -8,7 +8,7 @@ using TMPro;
 public class UIInfos : MonoBehaviour
 {
     [SerializeField] GameObject[] InfosPanel = new GameObject[5];
-    [SerializeField] TextMeshProUGUI[] myInfos = new TextMeshProUGUI[20];
+    [SerializeField] TextMeshProUGUI[] myInfos = new TextMeshProUGUI[21];
     
 	private int activePanel = 0;
 

@@ -297,7 +297,7 @@ public class UIScore : MonoBehaviour
     void ShowMithril()
     {
         
-        Crowns += (myPlayer.d_Mithril*8);
+        Crowns += (myPlayer.d_Mithril*5);
         t_Cash.text = ""+Crowns;
         MultiplicatorsTXT[4].text = "= "+(myPlayer.d_Mithril*5)+" <size=150%><sprite=0>";
         if(myPlayer.d_Mithril > 0)

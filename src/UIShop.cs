@@ -529,7 +529,7 @@ public class UIShop : MonoBehaviour
 			{
 				text2 = Main.equipTXT[4] + " ";
 			}
-			if ((Main.slot[sellItem + num, i] > 1 && Main.slot[sellItem + num, i] < 5) || (Main.slot[sellItem + num, i] > 8 && Main.slot[sellItem + num, i] < 12 && Main.slotPurcent[sellItem + num, i] == 100))
+			if (((Main.slot[sellItem + num, i] > 1 && Main.slot[sellItem + num, i] < 5) || (Main.slot[sellItem + num, i] > 8 && Main.slot[sellItem + num, i] < 12)) && Main.slotPurcent[sellItem + num, i] == 100)
 			{
 				text3 = Main.equipTXT[5] + " ";
 			}
