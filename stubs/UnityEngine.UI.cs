@@ -11,7 +11,6 @@ namespace UnityEngine.UI
     public class RawImage : MonoBehaviour
     {
         public Texture texture { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class Slider : MonoBehaviour
