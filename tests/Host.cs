@@ -25,6 +25,9 @@ static class Host
         typeof(MyIAPManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         if (prepare != null)
         {
+            // A save is always written after the start stamped these.
+            Main.lastLostLife = DateTime.Now.ToLongTimeString();
+            Main.lastRestockShop = DateTime.Now.AddHours(-1).ToLongTimeString();
             prepare();
             Save.PlayerPrefs();
             ResetMain();
@@ -66,7 +69,7 @@ static class Host
         }
         catch (TargetInvocationException e)
         {
-            throw e.InnerException;
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
         }
         EngineLoop.Run(0.5f);
     }
