@@ -130,8 +130,7 @@ public class RunPartsTests
     [Fact]
     public void WatchedAdGivesALife()
     {
-        string now = DateTime.Now.ToLongTimeString();
-        Host.Boot(() => { Main.Life = 0; Main.lastLostLife = now; });
+        Host.Boot(() => Main.Life = 0);
         Host.Press<DCManager>("Play");
         Host.Press<DCManager>("ExtraLifeYes");
         Assert.Equal(1, Main.Life);

@@ -120,8 +120,7 @@ public class RunTests
     [Fact]
     public void NoLivesNoRun()
     {
-        string now = DateTime.Now.ToLongTimeString();
-        Host.Boot(() => { Main.Life = 0; Main.lastLostLife = now; });
+        Host.Boot(() => Main.Life = 0);
         Host.Press<DCManager>("Play");
         Assert.Equal(gameState.MainMenu, Host.Game.myState);
         Assert.Equal(0, Main.Life);
