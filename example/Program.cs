@@ -89,7 +89,8 @@ public static class Program
                 Console.WriteLine("no object carries " + type.Name);
                 return;
             }
-            if (Scenes.ButtonHosts.TryGetValue(type.Name + "." + method, out GameObject[] hosts))
+            if (Scenes.ButtonHosts.TryGetValue(type.Name + "." + method + " " + arg, out GameObject[] hosts)
+                || Scenes.ButtonHosts.TryGetValue(type.Name + "." + method, out hosts))
             {
                 // A button placed outside the script's object: it works while it is shown.
                 if (!hosts.Any(h => h != null && h.activeInHierarchy))

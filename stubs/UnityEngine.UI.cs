@@ -15,7 +15,10 @@ namespace UnityEngine.UI
 
     public class Slider : MonoBehaviour
     {
-        public float value { get; set; }
+        float current;
+
+        // Kept between 0 and 1, the slider's range.
+        public float value { get { return current; } set { current = System.Math.Clamp(value, 0f, 1f); } }
     }
 
     public class Button : MonoBehaviour { }
