@@ -58,7 +58,7 @@ public class RunTests
     }
 
     [Fact]
-    public void MonsterHitsTheShieldBeforeTheWeapon()
+    public void MonsterHitsTheShieldBeforeTheWeaponAndLeavesItsIngredient()
     {
         // Tutorial layout: a monster at (7,3) below the copper at (7,2); a shield of 1 charge.
         Host.Boot(() =>
@@ -82,6 +82,9 @@ public class RunTests
 
         Host.Tap(7, 3);
         Assert.Equal(16, Main.TempWeapon);
+        Assert.Equal(typeTile.Empty, Host.TileAt(7, 3).myType);
+        Host.Tap(7, 3);
+        Assert.Equal(1, Host.Game.player.d_Blood);
         Host.NoErrors();
     }
 
