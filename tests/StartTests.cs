@@ -1,3 +1,4 @@
+using System.Linq;
 using DC;
 using Xunit;
 
@@ -18,6 +19,22 @@ public class StartTests
         Host.Boot(restart: true);
         Assert.Equal("77", Host.Text("t_Gold"));
         Host.NoErrors();
+    }
+
+    // Home, Shop and Forge are buttons on the buildings, shown once their first-time flag is saved.
+    [Fact]
+    public void MainPageBuildingsAnswerOnlyOnceShown()
+    {
+        Host.Boot();
+        Assert.Equal(new[] { false, false, false, true }, Enumerable.Range(1, 4).Select(ButtonShown));
+        Host.Boot(() => Main.FirstTry = Main.FirstBuy = Main.FirstIngrediant = true);
+        Assert.Equal(new[] { true, true, true, true }, Enumerable.Range(1, 4).Select(ButtonShown));
+        Host.NoErrors();
+    }
+
+    static bool ButtonShown(int screen)
+    {
+        return Scenes.ButtonHosts["DCManager.GoScreen " + screen].Any(h => h.activeInHierarchy);
     }
 
     [Fact]
