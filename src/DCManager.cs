@@ -480,7 +480,7 @@ public class DCManager : MonoBehaviour
             for (int x = 0; x < 7; x++)
             {
                 Tile t = o_GameTiles[x, y].GetComponent<Tile>();
-                if (t.covered || (t.myType != typeTile.Mob && t.myType != typeTile.Item) || FallReachesBottom(x, y))
+                if (t.covered || (t.myType != typeTile.Mob && t.myType != typeTile.Item))
                     continue;
                 if (t.myType == typeTile.Mob)
                     o_GameTiles[x, y].GetComponent<Mob>().TestFalling();
@@ -497,20 +497,6 @@ public class DCManager : MonoBehaviour
         if (!t.covered)
             return false;
         t.ClearTile();
-        return true;
-    }
-
-    // TestFalling walks down while the cells below are uncovered and empty, with no bound.
-    private bool FallReachesBottom(int x, int y)
-    {
-        for (int r = y + 1; r < 24; r++)
-        {
-            Tile t = o_GameTiles[x, r].GetComponent<Tile>();
-            if (t.covered || t.myType != typeTile.Empty)
-                return false;
-            if (r == 23)
-                return true;
-        }
         return true;
     }
 

@@ -14,7 +14,7 @@ public class EjectMe : MonoBehaviour
     {
         base.gameObject.SetActive(true);
         float single = (float)Random.Range(50000, 100000);
-        base.transform.localRotation = new Quaternion(0f, 0f, (float)Random.Range(0, 360), 0f);
+        base.transform.localRotation = Quaternion.Euler(0f, 0f, (float)Random.Range(0, 360));
         base.transform.localPosition = new Vector3(base.transform.position.x + (float)Random.Range(-100, 100), base.transform.position.y + (float)Random.Range(-100, 100), -1f);
         base.GetComponent<Rigidbody2D>().velocity = base.transform.TransformDirection(new Vector3((float)Random.Range(-100, 100), -500f, single));
         // Invoked by name; OffMe puts the body to sleep before deactivating it.

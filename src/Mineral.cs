@@ -163,12 +163,14 @@ public class Mineral : Tile {
             int l = locX - 1;
             int l2 = locY - 1;
 
-            // This first bolt reads row l2+1 with no bounds check, so a tile in the last row (locY
-            // 24) goes out of range.
-            GameObject particuleExploi11 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[l, l2 + 1].transform.position, transform.rotation) as GameObject;
-            // Sets localPosition from world coordinates, raised 154 units, to place the bolt top
-            // above the column.
-            particuleExploi11.transform.localPosition = new Vector3(particuleExploi11.transform.position.x, particuleExploi11.transform.position.y+154, particuleExploi11.transform.position.z);
+            // This first bolt stands on the row below, so a tile in the last row (locY 24) has none.
+            if (locY < 24)
+            {
+                GameObject particuleExploi11 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[l, l2 + 1].transform.position, transform.rotation) as GameObject;
+                // Sets localPosition from world coordinates, raised 154 units, to place the bolt top
+                // above the column.
+                particuleExploi11.transform.localPosition = new Vector3(particuleExploi11.transform.position.x, particuleExploi11.transform.position.y+154, particuleExploi11.transform.position.z);
+            }
            
 
             Main.Explode = true;

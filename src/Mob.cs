@@ -178,10 +178,12 @@ public class Mob : Tile {
 						int newX = locX-1;
 		 				int newY = locY-1;
 						
-						GameObject col = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
-						// The extra 154 moves the first lightning effect far above the tile below
-						// it.
-						col.transform.localPosition = new Vector3(col.transform.position.x, col.transform.position.y+(154),col.transform.position.z);
+						if(locY<24){
+								GameObject col = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
+								// The extra 154 moves the first lightning effect far above the tile below
+								// it.
+								col.transform.localPosition = new Vector3(col.transform.position.x, col.transform.position.y+(154),col.transform.position.z);
+						}
 						
 						Main.Explode = true;
 						Main.ExplodeForce = 1;
@@ -448,10 +450,9 @@ public class Mob : Tile {
 				int fallHeight = 0;
 
 				do{	
-						// Nothing here bounds newY+fallHeight+1, so the tile below must exist. A
-						// monster in the bottom row, or one above empty cells that reach the
-						// bottom, would index past the array.
-						if(!myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().covered 
+						// The fall stops at the bottom row.
+						if(newY+fallHeight+1 < 24
+								&& !myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().covered 
 								&& myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().myType == DC.typeTile.Empty
 								&& !(myPlayer.GetComponent<Player>().playerPosX == locX && myPlayer.GetComponent<Player>().playerPosY == (locY+fallHeight+1))){
 								fallHeight+=1;

@@ -166,8 +166,10 @@ public class Pickup : Tile {
 								newX = locX-1;
 		 						newY = locY-1;
 						
-								GameObject col = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
-								col.transform.localPosition = new Vector3(col.transform.position.x, col.transform.position.y+(154),col.transform.position.z);
+								if(locY<24){
+										GameObject col = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
+										col.transform.localPosition = new Vector3(col.transform.position.x, col.transform.position.y+(154),col.transform.position.z);
+								}
 						
 								Main.Explode = true;
 								Main.ExplodeForce = 1;
@@ -229,8 +231,8 @@ public class Pickup : Tile {
 		}
 		
 		/// <summary>
-		/// The same fall logic as the monster's TestFalling, with the same need for a tile to exist
-		/// below; only the sound differs.
+		/// The same fall logic as the monster's TestFalling, stopping at the bottom row; only the
+		/// sound differs.
 		/// </summary>
 		public void TestFalling () {	
 				
@@ -241,7 +243,8 @@ public class Pickup : Tile {
 				int fallHeight = 0;
 
 				do{	
-						if(!myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().covered 
+						if(newY+fallHeight+1 < 24
+								&& !myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().covered 
 								&& myManager.o_GameTiles[newX, newY+fallHeight+1].GetComponent<Tile>().myType == DC.typeTile.Empty
 								&& !(myPlayer.GetComponent<Player>().playerPosX == locX && myPlayer.GetComponent<Player>().playerPosY == (locY+fallHeight+1))){
 								fallHeight+=1;

@@ -141,8 +141,7 @@ public class Player : MonoBehaviour {
 
 	public void recolorSword()
 	{
-		// Only the first three slots are checked here, while showEquip scans six.
-		for(int g=0;g<3;g++)
+		for(int g=0;g<6;g++)
 		{
 			if(Main.equiped[g] & Main.myEquipType[g] == 1)
 			{

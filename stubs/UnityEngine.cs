@@ -56,6 +56,8 @@ namespace UnityEngine
             return Axis(euler.y, 0f, 1f, 0f) * Axis(euler.x, 1f, 0f, 0f) * Axis(euler.z, 0f, 0f, 1f);
         }
 
+        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
+
         static Quaternion Axis(float degrees, float ax, float ay, float az)
         {
             double h = degrees * Math.PI / 360.0;
@@ -396,7 +398,7 @@ namespace UnityEngine
 
         public Vector3 forward { get { return localRot * Vector3.forward; } }
 
-        public Vector3 TransformDirection(Vector3 direction) { return direction; }
+        public Vector3 TransformDirection(Vector3 direction) { return localRot * direction; }
 
         public Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DC;
 using UnityEngine;
@@ -93,6 +94,39 @@ public class RunPartsTests
             }
         }
         Assert.Fail("no power fired");
+    }
+
+    [Fact]
+    public void BottomRowTilesTakeLightningAndFallNoFurther()
+    {
+        // Seed 61 draws a crate, ore, a monster and a light bomb in the bottom row.
+        NormalRun(null, 61);
+        Host.Game.powerBlast = Host.Game.powerIce = 0;
+        Host.Game.powerLight = 100;
+        int weapon = Main.TempWeapon, hits = 0;
+        List<Tile> struck = new List<Tile>();
+        for (int x = 1; x <= 7; x++)
+        {
+            Tile t = Host.TileAt(x, 24);
+            if (t.myType != typeTile.Empty && t.myType != typeTile.Hard)
+                struck.Add(t);
+            if (t.myType == typeTile.Mob)
+                t.GetComponent<Mob>().TestFalling();
+            if (t.myType == typeTile.Item)
+            {
+                t.GetComponent<Pickup>().TestFalling();
+                t.SendMessage("GoExplode");
+            }
+            else if (t.myType != typeTile.Empty && t.myType != typeTile.Hard)
+            {
+                t.SendMessage("GotHit");
+                hits++;
+            }
+        }
+        EngineLoop.Run(1f);
+        Host.NoErrors();
+        Assert.Equal(weapon - hits, Main.TempWeapon);
+        Assert.All(struck, t => Assert.True(t == null));
     }
 
     static int Empties()

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using DC;
+using UnityEngine;
 using Xunit;
 
 public class RunTests
@@ -22,7 +24,15 @@ public class RunTests
         Assert.False(Host.TileAt(3, 2).covered);
         Assert.True(Host.TileAt(3, 3).covered);
 
-        Host.Tap(3, 2);
+        // The crate's debris flies out.
+        Host.Game.o_GameTiles[2, 1].SendMessage("OnMouseDown");
+        bool flung = false;
+        for (int i = 0; i < 30; i++)
+        {
+            UnityEngine.EngineLoop.Run(1f / 30);
+            flung |= UnityEngine.EngineLoop.AllObjects.Any(g => g.GetComponent<Debris>() && g.GetComponent<Rigidbody2D>().velocity.x * g.GetComponent<Rigidbody2D>().velocity.x + g.GetComponent<Rigidbody2D>().velocity.y * g.GetComponent<Rigidbody2D>().velocity.y >= 500f * 500f);
+        }
+        Assert.True(flung);
         Assert.Equal(typeTile.Empty, Host.TileAt(3, 2).myType);
         Assert.Equal("2", Host.Game.uiGame.t_Weapon.text);
         Host.Tap(3, 2);
@@ -78,6 +88,11 @@ public class RunTests
         Host.Tap(7, 3);
         Assert.Equal(0, Main.TempShield);
         Assert.False(Host.Game.player.myShield.activeSelf);
+        // Its copy is flung at a random turn, its velocity turned with it.
+        Vector2 flung = Host.Game.shieldEject.GetComponent<Rigidbody2D>().velocity;
+        Assert.NotEqual(180f, Host.Game.shieldEject.transform.localEulerAngles.z, 1);
+        Assert.InRange(flung.x * flung.x + flung.y * flung.y, 500f * 500f, 510f * 510f);
+        Assert.NotEqual(-500f, flung.y);
         Assert.Equal(18, Main.TempWeapon);
 
         Host.Tap(7, 3);
