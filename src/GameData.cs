@@ -642,9 +642,10 @@ public class GameData : MonoBehaviour {
 		if(Main.Life<maxLife) {
 		
 			// lastLostLife is held as a long-time string with no date part, so DateTime.Parse
-			// reads it as that time on the current day. A time later in the day than now gives a
-			// negative elapsed time, and the result then falls into the under-900 branch.
+			// reads it as that time on the current day. A time later in the day than now was
+			// stamped the day before.
 			System.DateTime lLife = System.DateTime.Parse(Main.lastLostLife, cultureInfoObject);
+			if(lLife>System.DateTime.Now) lLife=lLife.AddDays(-1);
 			double timer = (System.DateTime.Now-lLife).TotalSeconds;
 			
 			// Worked example: 2,000 seconds elapsed gives test = 2.22, so (int)test adds 2 lives.
@@ -739,8 +740,8 @@ public class GameData : MonoBehaviour {
 			particuleFX [8] = Resources.Load ("Prefabs/Effects/TakeSilver") as GameObject;
 			particuleFX [9] = Resources.Load ("Prefabs/Effects/TakeGold") as GameObject;
 			particuleFX [10] = Resources.Load ("Prefabs/Effects/TakeMithril") as GameObject;
-			// Indices 11 to 15 follow the ingredient order of dropMobs 0 to 4: Blood, Mercury,
-			// Ectoplasm, Sulfur, Tooth.
+			// Indices 11 to 15 are the ingredient effects in DropMob.Effecto's order: Blood,
+			// Ectoplasm, Mercury, Sulfur, Tooth.
 			particuleFX [11] = Resources.Load ("Prefabs/Effects/TakeMBlood") as GameObject;
 			particuleFX [12] = Resources.Load ("Prefabs/Effects/TakeMEctoplasm") as GameObject;
 			particuleFX [13] = Resources.Load ("Prefabs/Effects/TakeMMercury") as GameObject;

@@ -43,7 +43,10 @@ public class ProgressBar : MonoBehaviour
             AudioController.Play("LevelUp");
             this.StarDrop.SetActive(true);
         }
-        this.BackHome.SetActive(true);
+        if (!this.isShowUnlock)
+        {
+            this.BackHome.SetActive(true);
+        }
     }
 
     private IEnumerator FillImage(Image target, float maxFill)
@@ -79,7 +82,7 @@ public class ProgressBar : MonoBehaviour
                 this.MAX = maxFill;
                 int playerLvl1 = Main.PlayerLvl + 1;
                 base.Invoke("FinishFill", 0.1f);
-                break;
+                yield break;
             }
             yield return null;
         }

@@ -51,9 +51,11 @@ public class Timer : MonoBehaviour {
 		
     	if(Main.Life < maxLife)
     	{
-            // lastLostLife is saved as a time-of-day string, so parsing takes today's date.
+            // lastLostLife is saved as a time-of-day string, so parsing takes today's date; a time
+            // later in the day than now was stamped the day before.
             DateTime oldDate = DateTime.Parse(Main.lastLostLife, cultureInfoObject);
         	DateTime newDate = DateTime.Now;
+			if(oldDate > newDate) oldDate = oldDate.AddDays(-1);
 
 			TimeSpan ts = (newDate) - oldDate;
         	timeRemainCalc = (int)ts.TotalSeconds;

@@ -608,9 +608,9 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                 typeTXT = Main.shieldTXT[(int)item.GetComponent<Equipment>().shieldType];
                 quality = Main.equipTXT[2];
                 // Adjusts the adjective's grammatical gender for shields.
-                if (maeveTXT2 == "Renforcée")
+                if (maeveTXT2 == "Renforcée ")
                 {
-                    maeveTXT2 = "Renforcé";
+                    maeveTXT2 = "Renforcé ";
                 }
                 break;
         }

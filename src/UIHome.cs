@@ -437,9 +437,9 @@ public class UIHome : MonoBehaviour
                         
                         // For shields, this word switches to its other spelling. The check only
                         // fires when equipTXT[4] is exactly this string.
-                        if (nameTXT2 == "Renforcée")
+                        if (nameTXT2 == "Renforcée ")
                         {
-                            nameTXT2 = "Renforcé";
+                            nameTXT2 = "Renforcé ";
                         }
                         break;
                 }
@@ -615,6 +615,7 @@ public class UIHome : MonoBehaviour
         else
         {
             BigInfo.SetActive(false);
+            bigInfoShow = false;
         }
     }
     

@@ -157,15 +157,15 @@ public class UIScore : MonoBehaviour
     {
         AudioController.Play("Progress");
         
-        Main.TotalIron = Main.TotalBlood + myPlayer.d_Iron;
+        Main.TotalIron += myPlayer.d_Iron;
 
         // Reset for every run because Faster sets it to 0.
         speedScore = 0.5f; 
         
-        Main.TotalCopper = Main.TotalMercury + myPlayer.d_Copper;
-        Main.TotalSilver = Main.TotalEctoplasm + myPlayer.d_Silver;
-        Main.TotalGold = Main.TotalSulfur + myPlayer.d_Gold;
-        Main.TotalMithril = Main.TotalTooth + myPlayer.d_Mithril;
+        Main.TotalCopper += myPlayer.d_Copper;
+        Main.TotalSilver += myPlayer.d_Silver;
+        Main.TotalGold += myPlayer.d_Gold;
+        Main.TotalMithril += myPlayer.d_Mithril;
         
 
         // Ingredient totals are added first and then capped at 999.

@@ -361,17 +361,16 @@ public class UIShop : MonoBehaviour
 
 	private void CheckRestock()
 	{
-		// The stamp is saved with ToLongTimeString, a time of day only, so it parses onto today's
-		// date. A stamp from a later hour on an earlier day therefore lies in the future, and the
-		// negative span forces a restock. A zero price on offer 0 means no stock has been rolled
-		// yet.
+		// The stamp is saved with its date. One saved with ToLongTimeString, a time of day only,
+		// parses onto today's date, so a later hour lies in the future, and the negative span
+		// forces a restock. A zero price on offer 0 means no stock has been rolled yet.
 		DateTime dateTime = DateTime.Parse(Main.lastRestockShop, cultureInfoObject);
 		string text = string.Empty;
 		double totalMinutes = (DateTime.Now - dateTime).TotalMinutes;
 		if (totalMinutes > 60.0 || totalMinutes < 0.0 || Main.myEquipPriceShop[0] == 0)
 		{
 			restock = true;
-			Main.lastRestockShop = DateTime.Now.ToLongTimeString();
+			Main.lastRestockShop = DateTime.Now.ToString("o");
 			Save.PlayerPrefs();
 			text = Main.shopTXT[8] + "60 min";
 			textRestock.text = text;
@@ -559,9 +558,9 @@ public class UIShop : MonoBehaviour
 		case 3:
 			text4 = Main.shieldTXT[Main.myEquipSubType[sellItem + num]];
 			text5 = Main.equipTXT[2];
-			if (text2 == "Renforcée")
+			if (text2 == "Renforcée ")
 			{
-				text2 = "Renforcé";
+				text2 = "Renforcé ";
 			}
 			break;
 		}
@@ -736,8 +735,8 @@ public class UIShop : MonoBehaviour
 					Main.equiped[sellItem + num] = false;
 					Main.myEquipType[sellItem + num] = 0;
 				}
-				// If no weapon stays equipped, owned unequipped weapons are marked equipped and
-				// WeaponDurability is taken from them; shields get the same pass only in this
+				// If no weapon stays equipped, the first owned unequipped weapon is marked equipped
+				// and WeaponDurability is taken from it; shields get the same pass only in this
 				// case.
 				bool flag4 = true;
 				for (int k = 0; k < 6; k++)
@@ -755,6 +754,7 @@ public class UIShop : MonoBehaviour
 						{
 							Main.equiped[l] = true;
 							Main.WeaponDurability = Main.durability[l];
+							break;
 						}
 					}
 					flag4 = true;
@@ -773,6 +773,7 @@ public class UIShop : MonoBehaviour
 							{
 								Main.equiped[n] = true;
 								Main.ShieldDurability = Main.durability[n];
+								break;
 							}
 						}
 					}

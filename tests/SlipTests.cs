@@ -15,6 +15,11 @@ public class SlipTests
         Assert.Equal(4, Main.Life);
         Assert.Equal("4", Host.Text("t_Life"));
         Assert.Matches(new Regex("^(09|10):[0-5][0-9]$"), Host.Text("t_LifeTimer"));
+
+        // A stamp later in the day than now was left the evening before: the night refills them.
+        Host.Boot(() => { Main.Life = 2; Main.lastLostLife = DateTime.Now.AddHours(1).ToLongTimeString(); });
+        Assert.Equal(5, Main.Life);
+        Assert.Equal("5", Host.Text("t_Life"));
     }
 
     [Fact]
