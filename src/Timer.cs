@@ -100,8 +100,7 @@ public class Timer : MonoBehaviour {
         		myTimeTxt.text = answer;
         	}
 			
-			// Above 900 remaining means the stored time is in the future, e.g. the day rolled
-			// over; the clock is reset.
+			// Above 900 remaining means the stored time is in the future; the clock is reset.
 			if(timeRemain > 900)
 			{
 				Main.newTimer = 900;
