@@ -436,7 +436,7 @@ public class UIHome : MonoBehaviour
                         nameTXT5 = Main.equipTXT[2];
                         
                         // For shields, this word switches to its other spelling. The check only
-                        // fires when equipTXT[4] is exactly this string.
+                        // fires when equipTXT[4], with its trailing space, is exactly this string.
                         if (nameTXT2 == "Renforcée ")
                         {
                             nameTXT2 = "Renforcé ";

@@ -171,7 +171,8 @@ public class Wood : Tile
             int x, y, n;
             x = locX - 1;
             y = locY - 1;
-            // The bolt effect is lifted 154 units above the cell below this one; the last row has none.
+            // The bolt effect is lifted 154 units above the cell below this one; the last row has
+            // none.
             if (locY < 24)
             {
                 GameObject b = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;

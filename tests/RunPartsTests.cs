@@ -108,8 +108,9 @@ public class RunPartsTests
         for (int x = 1; x <= 7; x++)
         {
             Tile t = Host.TileAt(x, 24);
-            if (t.myType != typeTile.Empty && t.myType != typeTile.Hard)
-                struck.Add(t);
+            if (t.myType == typeTile.Empty || t.myType == typeTile.Hard)
+                continue;
+            struck.Add(t);
             if (t.myType == typeTile.Mob)
                 t.GetComponent<Mob>().TestFalling();
             if (t.myType == typeTile.Item)
@@ -117,7 +118,7 @@ public class RunPartsTests
                 t.GetComponent<Pickup>().TestFalling();
                 t.SendMessage("GoExplode");
             }
-            else if (t.myType != typeTile.Empty && t.myType != typeTile.Hard)
+            else
             {
                 t.SendMessage("GotHit");
                 hits++;

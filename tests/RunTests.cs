@@ -29,8 +29,12 @@ public class RunTests
         bool flung = false;
         for (int i = 0; i < 30; i++)
         {
-            UnityEngine.EngineLoop.Run(1f / 30);
-            flung |= UnityEngine.EngineLoop.AllObjects.Any(g => g.GetComponent<Debris>() && g.GetComponent<Rigidbody2D>().velocity.x * g.GetComponent<Rigidbody2D>().velocity.x + g.GetComponent<Rigidbody2D>().velocity.y * g.GetComponent<Rigidbody2D>().velocity.y >= 500f * 500f);
+            EngineLoop.Run(1f / 30);
+            foreach (Debris d in EngineLoop.AllObjects.Select(g => g.GetComponent<Debris>()).Where(d => d))
+            {
+                Vector2 v = d.GetComponent<Rigidbody2D>().velocity;
+                flung |= v.x * v.x + v.y * v.y >= 500f * 500f;
+            }
         }
         Assert.True(flung);
         Assert.Equal(typeTile.Empty, Host.TileAt(3, 2).myType);
