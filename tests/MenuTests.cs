@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu screens' jobs (issue 8): home, shop, forge, upgrade purchase, settings, codex and credits,
+// The menu screens' jobs: home, shop, forge, upgrade purchase, settings, codex and credits,
 // played as the example plays them, from a prepared save.
 public class MenuTests
 {

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class SlipTests
+public class ScreenValueTests
 {
     [Fact]
     public void LivesOwedWhileClosedAreCreditedOnce()
