@@ -226,15 +226,15 @@ public class UIShop : MonoBehaviour
 		// When none of the six slots holds gear and the player can't afford offer 0, that offer
 		// becomes type 1 priced at exactly the cash left, so a new player can always buy one. This
 		// runs before CalcShopItems, so a restock in the same call replaces it.
-		bool flag = true;
+		bool noGear = true;
 		for (int i = 0; i < 6; i++)
 		{
 			if (Main.myEquipType[i] != 0)
 			{
-				flag = false;
+				noGear = false;
 			}
 		}
-		if (flag && Main.TotalCash < Main.myEquipPriceShop[0])
+		if (noGear && Main.TotalCash < Main.myEquipPriceShop[0])
 		{
 			Main.myEquipTypeShop[0] = 1;
 			Main.myEquipPriceShop[0] = Main.TotalCash;
@@ -248,10 +248,10 @@ public class UIShop : MonoBehaviour
 		Dialog.SetActive(value: false);
 		textVendor.text = Main.shopTXT[0];
 		// Row offset: the first row shows gear slots 0-2, the second shows slots 3-5.
-		int num = 0;
+		int rowOffset = 0;
 		if (!firstRow)
 		{
-			num = 3;
+			rowOffset = 3;
 		}
 		for (int j = 0; j < 8; j++)
 		{
@@ -273,18 +273,18 @@ public class UIShop : MonoBehaviour
 		DCManager.Instance.myState = DC.gameState.Forge;
 		for (int l = 0; l < 3; l++)
 		{
-			equipItem[l].GetComponent<Equipment>().ConvertEquip(l + num);
+			equipItem[l].GetComponent<Equipment>().ConvertEquip(l + rowOffset);
 			for (int m = 0; m < 3; m++)
 			{
 				equipTag[l, m].SetActive(value: false);
-				if (Main.nbrslots[l + num] > m)
+				if (Main.nbrslots[l + rowOffset] > m)
 				{
 					equipTag[l, m].SetActive(value: true);
 				}
 			}
-			equipDurability[l].text = string.Empty + Main.durability[l + num];
-			equipLevel[l].text = string.Empty + Main.level[l + num];
-			equipPriceTags[l].text = string.Empty + Main.myEquipPrice[l + num];
+			equipDurability[l].text = string.Empty + Main.durability[l + rowOffset];
+			equipLevel[l].text = string.Empty + Main.level[l + rowOffset];
+			equipPriceTags[l].text = string.Empty + Main.myEquipPrice[l + rowOffset];
 		}
 		InitWeaponSlot();
 		DCManager.Instance.myState = DC.gameState.Shop;
@@ -304,20 +304,20 @@ public class UIShop : MonoBehaviour
 	/// </summary>
 	private void CalcShopItems()
 	{
-		bool flag = false;
+		bool hasShield = false;
 		for (int i = 0; i < 8; i++)
 		{
 			Main.myEquipTypeShop[i] = UnityEngine.Random.Range(1, 4);
 			if (Main.myEquipTypeShop[i] == 3)
 			{
-				flag = true;
+				hasShield = true;
 			}
-			int num = Main.PlayerLvl + 1;
-			if (num > 15)
+			int subtypeCount = Main.PlayerLvl + 1;
+			if (subtypeCount > 15)
 			{
-				num = 15;
+				subtypeCount = 15;
 			}
-			Main.myEquipSubTypeShop[i] = UnityEngine.Random.Range(0, num);
+			Main.myEquipSubTypeShop[i] = UnityEngine.Random.Range(0, subtypeCount);
 			Main.myEquipcolorShop[i] = UnityEngine.Random.Range(0, Main.colorEquip.Length);
 			// Durability = 10·lvl + random in [lvl, 10·lvl) + 5·subtype. At level 2 with subtype 1
 			// that gives 20 + (2..19) + 5 = 27..44.
@@ -325,18 +325,18 @@ public class UIShop : MonoBehaviour
 			// This roll is both the rune slot count (0-3) and the markup: 0, 10, 20 or 30 percent,
 			// plus 2 per subtype step. For durability 30, 2 slots and subtype 1: 120 + 24 + 2 =
 			// 146.
-			int num2 = UnityEngine.Random.Range(0, 4);
-			int num3 = 4 * Main.durabilityShop[i];
-			switch (num2)
+			int runeSlots = UnityEngine.Random.Range(0, 4);
+			int price = 4 * Main.durabilityShop[i];
+			switch (runeSlots)
 			{
 			case 1:
-				num3 = num3 + num3 * 10 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				price = price + price * 10 / 100 + Main.myEquipSubTypeShop[i] * 2;
 				break;
 			case 2:
-				num3 = num3 + num3 * 20 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				price = price + price * 20 / 100 + Main.myEquipSubTypeShop[i] * 2;
 				break;
 			case 3:
-				num3 = num3 + num3 * 30 / 100 + Main.myEquipSubTypeShop[i] * 2;
+				price = price + price * 30 / 100 + Main.myEquipSubTypeShop[i] * 2;
 				break;
 			}
 			// Shields keep a fifth of the durability, but the price was already set from the full
@@ -345,12 +345,12 @@ public class UIShop : MonoBehaviour
 			{
 				Main.durabilityShop[i] /= 5;
 			}
-			Main.nbrslotsShop[i] = num2;
-			Main.myEquipPriceShop[i] = num3;
+			Main.nbrslotsShop[i] = runeSlots;
+			Main.myEquipPriceShop[i] = price;
 			Main.levelShop[i] = Main.PlayerLvl;
 			// If none of the eight rolls was a shield, the last offer becomes one, so every stock
 			// holds at least one shield. Its price and slot count stay as rolled.
-			if (i == 7 && !flag)
+			if (i == 7 && !hasShield)
 			{
 				Main.myEquipTypeShop[i] = 3;
 				Main.durabilityShop[i] /= 5;
@@ -364,9 +364,9 @@ public class UIShop : MonoBehaviour
 		// The stamp is saved with its date. One saved with ToLongTimeString, a time of day only,
 		// parses onto today's date, so a later hour lies in the future, and the negative span
 		// forces a restock. A zero price on offer 0 means no stock has been rolled yet.
-		DateTime dateTime = DateTime.Parse(Main.lastRestockShop, cultureInfoObject);
+		DateTime lastRestock = DateTime.Parse(Main.lastRestockShop, cultureInfoObject);
 		string text = string.Empty;
-		double totalMinutes = (DateTime.Now - dateTime).TotalMinutes;
+		double totalMinutes = (DateTime.Now - lastRestock).TotalMinutes;
 		if (totalMinutes > 60.0 || totalMinutes < 0.0 || Main.myEquipPriceShop[0] == 0)
 		{
 			restock = true;
@@ -390,34 +390,34 @@ public class UIShop : MonoBehaviour
 	/// </summary>
 	private void InitWeaponSlot()
 	{
-		int num = 0;
+		int rowOffset = 0;
 		if (!firstRow)
 		{
-			num = 3;
+			rowOffset = 3;
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			if (Main.myEquipType[i + num] != 0)
+			if (Main.myEquipType[i + rowOffset] != 0)
 			{
 				InfoWeapon[i].SetActive(value: true);
 				Weapon[i].SetActive(value: true);
-				equipLevel[i].text = Main.mainTXT[17] + Main.level[i + num];
-				equipDurability[i].text = string.Empty + Main.durability[i + num];
-				equipPriceTags[i].text = string.Empty + Main.myEquipPrice[i + num];
+				equipLevel[i].text = Main.mainTXT[17] + Main.level[i + rowOffset];
+				equipDurability[i].text = string.Empty + Main.durability[i + rowOffset];
+				equipPriceTags[i].text = string.Empty + Main.myEquipPrice[i + rowOffset];
 				DCManager.Instance.myState = DC.gameState.Forge;
-				equipItem[i].GetComponent<Equipment>().ConvertEquip(i + num);
+				equipItem[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
 				DCManager.Instance.myState = DC.gameState.Shop;
 				for (int j = 0; j < 3; j++)
 				{
 					equipTag[i, j].SetActive(value: false);
-					if (Main.nbrslots[i + num] > j)
+					if (Main.nbrslots[i + rowOffset] > j)
 					{
 						equipTag[i, j].SetActive(value: true);
 						// Each shown rune slot uses its rune sprite for both background and fill,
 						// and fills by slotPurcent: 40 gives 0.4.
-						InfoMiniSlotsRune[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + num, j]];
-						InfoMiniSlotsFond[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + num, j]];
-						InfoMiniSlotsRune[i, j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + num, j] / 100f;
+						InfoMiniSlotsRune[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
+						InfoMiniSlotsFond[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
+						InfoMiniSlotsRune[i, j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + rowOffset, j] / 100f;
 					}
 					else
 					{
@@ -468,29 +468,28 @@ public class UIShop : MonoBehaviour
 		Dialog.SetActive(value: true);
 		textVendor.text = Main.shopTXT[1] + Main.myEquipPriceShop[numItem] + "<size=150%><sprite=0><size=100%>?";
 		isBuying = true;
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
+		string subtypeName = string.Empty;
+		string kindName = string.Empty;
 		switch (Main.myEquipTypeShop[buyItem])
 		{
 		case 1:
-			text2 = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
-			text3 = Main.equipTXT[0];
+			subtypeName = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindName = Main.equipTXT[0];
 			break;
 		case 2:
-			text2 = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
-			text3 = Main.equipTXT[1];
+			subtypeName = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindName = Main.equipTXT[1];
 			break;
 		case 3:
-			text2 = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
-			text3 = Main.equipTXT[2];
+			subtypeName = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindName = Main.equipTXT[2];
 			break;
 		}
-		equipInfoText.text = text + text2 + " " + text3;
+		equipInfoText.text = subtypeName + " " + kindName;
 		// Language 2 puts the kind before the subtype name.
 		if (Main.Language == 2)
 		{
-			equipInfoText.text = text + text3 + " " + text2;
+			equipInfoText.text = kindName + " " + subtypeName;
 		}
 		// Text over 44 characters is shrunk to 80 percent to fit.
 		if (equipInfoText.text.Length > 44)
@@ -501,73 +500,73 @@ public class UIShop : MonoBehaviour
 
 	public void ChooseSellItem(int numItem)
 	{
-		// Buttons pass 1-3 within the visible row. sellItem stays row-relative and num adds the
+		// Buttons pass 1-3 within the visible row. sellItem stays row-relative and rowOffset adds the
 		// row offset, while numItem itself is shifted by 3 further down.
 		numItem--;
 		sellItem = numItem;
 		AudioController.Play("MenuSelect");
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
-		string text4 = string.Empty;
-		string text5 = string.Empty;
-		int num = 0;
+		string superPrefix = string.Empty;
+		string reinforcedPrefix = string.Empty;
+		string effectPrefix = string.Empty;
+		string subtypeName = string.Empty;
+		string kindName = string.Empty;
+		int rowOffset = 0;
 		if (!firstRow)
 		{
-			num = 3;
+			rowOffset = 3;
 		}
 		// Builds name prefixes only from runes at slotPurcent 100. Rune values v and v+7 map to
 		// the same word (1/8, 5/12, 6/13, 7/14), and values above 7 also add equipTXT[3].
 		for (int i = 0; i < 3; i++)
 		{
-			if (Main.slot[sellItem + num, i] > 7 && Main.slotPurcent[sellItem + num, i] == 100)
+			if (Main.slot[sellItem + rowOffset, i] > 7 && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text = Main.equipTXT[3] + " ";
+				superPrefix = Main.equipTXT[3] + " ";
 			}
-			if ((Main.slot[sellItem + num, i] == 1 || Main.slot[sellItem + num, i] == 8) && Main.slotPurcent[sellItem + num, i] == 100)
+			if ((Main.slot[sellItem + rowOffset, i] == 1 || Main.slot[sellItem + rowOffset, i] == 8) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text2 = Main.equipTXT[4] + " ";
+				reinforcedPrefix = Main.equipTXT[4] + " ";
 			}
-			if (((Main.slot[sellItem + num, i] > 1 && Main.slot[sellItem + num, i] < 5) || (Main.slot[sellItem + num, i] > 8 && Main.slot[sellItem + num, i] < 12)) && Main.slotPurcent[sellItem + num, i] == 100)
+			if (((Main.slot[sellItem + rowOffset, i] > 1 && Main.slot[sellItem + rowOffset, i] < 5) || (Main.slot[sellItem + rowOffset, i] > 8 && Main.slot[sellItem + rowOffset, i] < 12)) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text3 = Main.equipTXT[5] + " ";
+				effectPrefix = Main.equipTXT[5] + " ";
 			}
-			if ((Main.slot[sellItem + num, i] == 5 || Main.slot[sellItem + num, i] == 12) && Main.slotPurcent[sellItem + num, i] == 100)
+			if ((Main.slot[sellItem + rowOffset, i] == 5 || Main.slot[sellItem + rowOffset, i] == 12) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text3 = Main.equipTXT[6] + " ";
+				effectPrefix = Main.equipTXT[6] + " ";
 			}
-			if ((Main.slot[sellItem + num, i] == 6 || Main.slot[sellItem + num, i] == 13) && Main.slotPurcent[sellItem + num, i] == 100)
+			if ((Main.slot[sellItem + rowOffset, i] == 6 || Main.slot[sellItem + rowOffset, i] == 13) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text3 = Main.equipTXT[7] + " ";
+				effectPrefix = Main.equipTXT[7] + " ";
 			}
-			if ((Main.slot[sellItem + num, i] == 7 || Main.slot[sellItem + num, i] == 14) && Main.slotPurcent[sellItem + num, i] == 100)
+			if ((Main.slot[sellItem + rowOffset, i] == 7 || Main.slot[sellItem + rowOffset, i] == 14) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				text3 = Main.equipTXT[8] + " ";
+				effectPrefix = Main.equipTXT[8] + " ";
 			}
 		}
-		switch (Main.myEquipType[sellItem + num])
+		switch (Main.myEquipType[sellItem + rowOffset])
 		{
 		case 1:
-			text4 = Main.swordTXT[Main.myEquipSubType[sellItem + num]];
-			text5 = Main.equipTXT[0];
+			subtypeName = Main.swordTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindName = Main.equipTXT[0];
 			break;
 		case 2:
-			text4 = Main.maceTXT[Main.myEquipSubType[sellItem + num]];
-			text5 = Main.equipTXT[1];
+			subtypeName = Main.maceTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindName = Main.equipTXT[1];
 			break;
 		case 3:
-			text4 = Main.shieldTXT[Main.myEquipSubType[sellItem + num]];
-			text5 = Main.equipTXT[2];
-			if (text2 == "Renforcée ")
+			subtypeName = Main.shieldTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindName = Main.equipTXT[2];
+			if (reinforcedPrefix == "Renforcée ")
 			{
-				text2 = "Renforcé ";
+				reinforcedPrefix = "Renforcé ";
 			}
 			break;
 		}
-		equipInfoText.text = text + text2 + text3 + text4 + " " + text5;
+		equipInfoText.text = superPrefix + reinforcedPrefix + effectPrefix + subtypeName + " " + kindName;
 		if (Main.Language == 2)
 		{
-			equipInfoText.text = text + text5 + " " + text4 + " " + text3 + text2;
+			equipInfoText.text = superPrefix + kindName + " " + subtypeName + " " + effectPrefix + reinforcedPrefix;
 		}
 		if (equipInfoText.text.Length > 44)
 		{
@@ -603,33 +602,33 @@ public class UIShop : MonoBehaviour
 	public void Choice(bool yes)
 	{
 		equipInfoText.text = string.Empty;
-		int num = 0;
+		int rowOffset = 0;
 		if (!firstRow)
 		{
-			num = 3;
+			rowOffset = 3;
 		}
 		if (yes)
 		{
 			if (isBuying)
 			{
-				bool flag = false;
+				bool hasEmptySlot = false;
 				// Without the unlock only slots 0 and 1 take purchases; with it, all six do.
-				int num2 = 2;
-				int num3 = 0;
+				int buySlotCount = 2;
+				int freeSlot = 0;
 				if (Main.UpgradedGame)
 				{
-					num2 = 6;
+					buySlotCount = 6;
 				}
 				// Scans downward and keeps the last hit, so the lowest empty slot wins.
-				for (int num4 = num2 - 1; num4 >= 0; num4--)
+				for (int gearSlot = buySlotCount - 1; gearSlot >= 0; gearSlot--)
 				{
-					if (Main.myEquipType[num4] == 0)
+					if (Main.myEquipType[gearSlot] == 0)
 					{
-						flag = true;
-						num3 = num4;
+						hasEmptySlot = true;
+						freeSlot = gearSlot;
 					}
 				}
-				if (flag)
+				if (hasEmptySlot)
 				{
 					if (Main.TotalCash >= Main.myEquipPriceShop[buyItem])
 					{
@@ -638,56 +637,56 @@ public class UIShop : MonoBehaviour
 						CashTxt.text = string.Empty + Main.TotalCash;
 						Dialog.SetActive(value: false);
 						textVendor.text = Main.shopTXT[3];
-						Main.myEquipType[num3] = Main.myEquipTypeShop[buyItem];
-						Main.myEquipSubType[num3] = Main.myEquipSubTypeShop[buyItem];
-						Main.durability[num3] = Main.durabilityShop[buyItem];
-						Main.nbrslots[num3] = Main.nbrslotsShop[buyItem];
+						Main.myEquipType[freeSlot] = Main.myEquipTypeShop[buyItem];
+						Main.myEquipSubType[freeSlot] = Main.myEquipSubTypeShop[buyItem];
+						Main.durability[freeSlot] = Main.durabilityShop[buyItem];
+						Main.nbrslots[freeSlot] = Main.nbrslotsShop[buyItem];
 						// A bought item starts with empty runes and resells for half its price:
 						// bought for 146, it sells for 73.
-						Main.slot[num3, 0] = 0;
-						Main.slot[num3, 1] = 0;
-						Main.slot[num3, 2] = 0;
-						Main.slotPurcent[num3, 0] = 0;
-						Main.slotPurcent[num3, 1] = 0;
-						Main.slotPurcent[num3, 2] = 0;
-						Main.level[num3] = Main.levelShop[buyItem];
-						Main.myEquipPrice[num3] = Main.myEquipPriceShop[buyItem] / 2;
-						Main.myEquipcolor[num3] = Main.myEquipcolorShop[buyItem];
-						Main.equiped[num3] = false;
+						Main.slot[freeSlot, 0] = 0;
+						Main.slot[freeSlot, 1] = 0;
+						Main.slot[freeSlot, 2] = 0;
+						Main.slotPurcent[freeSlot, 0] = 0;
+						Main.slotPurcent[freeSlot, 1] = 0;
+						Main.slotPurcent[freeSlot, 2] = 0;
+						Main.level[freeSlot] = Main.levelShop[buyItem];
+						Main.myEquipPrice[freeSlot] = Main.myEquipPriceShop[buyItem] / 2;
+						Main.myEquipcolor[freeSlot] = Main.myEquipcolorShop[buyItem];
+						Main.equiped[freeSlot] = false;
 						// Auto-equips the purchase only when nothing of its kind is equipped yet
 						// (types 1-2 count as weapons, type 3 as a shield).
-						if (Main.myEquipType[num3] == 1 || Main.myEquipType[num3] == 2)
+						if (Main.myEquipType[freeSlot] == 1 || Main.myEquipType[freeSlot] == 2)
 						{
-							bool flag2 = true;
+							bool noWeaponEquipped = true;
 							for (int i = 0; i < 6; i++)
 							{
 								if (Main.equiped[i] && (Main.myEquipType[i] == 1 || Main.myEquipType[i] == 2))
 								{
-									flag2 = false;
+									noWeaponEquipped = false;
 								}
 							}
-							if (flag2)
+							if (noWeaponEquipped)
 							{
-								Main.equiped[num3] = true;
-								Main.WeaponDurability = Main.durability[num3];
-								Main.typeWeapon = Main.myEquipType[num3];
-								Main.levelWeapon = Main.level[num3];
+								Main.equiped[freeSlot] = true;
+								Main.WeaponDurability = Main.durability[freeSlot];
+								Main.typeWeapon = Main.myEquipType[freeSlot];
+								Main.levelWeapon = Main.level[freeSlot];
 							}
 						}
 						else
 						{
-							bool flag3 = true;
+							bool noShieldEquipped = true;
 							for (int j = 0; j < 6; j++)
 							{
 								if (Main.equiped[j] && Main.myEquipType[j] == 3)
 								{
-									flag3 = false;
+									noShieldEquipped = false;
 								}
 							}
-							if (flag3)
+							if (noShieldEquipped)
 							{
-								Main.equiped[num3] = true;
-								Main.ShieldDurability = Main.durability[num3];
+								Main.equiped[freeSlot] = true;
+								Main.ShieldDurability = Main.durability[freeSlot];
 							}
 						}
 						// The unlock notice appears once, on the first purchase.
@@ -719,34 +718,34 @@ public class UIShop : MonoBehaviour
 				AudioController.Play("Coin");
 				// Selling credits the stored resale price. If the item was equipped, the matching
 				// durability is zeroed.
-				Main.TotalCash += Main.myEquipPrice[sellItem + num];
+				Main.TotalCash += Main.myEquipPrice[sellItem + rowOffset];
 				CashTxt.text = string.Empty + Main.TotalCash;
 				Dialog.SetActive(value: false);
 				textVendor.text = Main.shopTXT[3];
-				if (Main.equiped[sellItem + num] && (Main.myEquipType[sellItem + num] == 1 || Main.myEquipType[sellItem + num] == 2))
+				if (Main.equiped[sellItem + rowOffset] && (Main.myEquipType[sellItem + rowOffset] == 1 || Main.myEquipType[sellItem + rowOffset] == 2))
 				{
 					Main.WeaponDurability = 0;
-					Main.equiped[sellItem + num] = false;
-					Main.myEquipType[sellItem + num] = 0;
+					Main.equiped[sellItem + rowOffset] = false;
+					Main.myEquipType[sellItem + rowOffset] = 0;
 				}
-				if (Main.equiped[sellItem + num] && Main.myEquipType[sellItem + num] == 3)
+				if (Main.equiped[sellItem + rowOffset] && Main.myEquipType[sellItem + rowOffset] == 3)
 				{
 					Main.ShieldDurability = 0;
-					Main.equiped[sellItem + num] = false;
-					Main.myEquipType[sellItem + num] = 0;
+					Main.equiped[sellItem + rowOffset] = false;
+					Main.myEquipType[sellItem + rowOffset] = 0;
 				}
 				// If no weapon stays equipped, the first owned unequipped weapon is marked equipped
 				// and WeaponDurability is taken from it; shields get the same pass only in this
 				// case.
-				bool flag4 = true;
+				bool noneEquipped = true;
 				for (int k = 0; k < 6; k++)
 				{
 					if (Main.equiped[k] && (Main.myEquipType[k] == 1 || Main.myEquipType[k] == 2))
 					{
-						flag4 = false;
+						noneEquipped = false;
 					}
 				}
-				if (flag4)
+				if (noneEquipped)
 				{
 					for (int l = 0; l < 6; l++)
 					{
@@ -757,15 +756,15 @@ public class UIShop : MonoBehaviour
 							break;
 						}
 					}
-					flag4 = true;
+					noneEquipped = true;
 					for (int m = 0; m < 6; m++)
 					{
 						if (Main.equiped[m] && Main.myEquipType[m] == 3)
 						{
-							flag4 = false;
+							noneEquipped = false;
 						}
 					}
-					if (flag4)
+					if (noneEquipped)
 					{
 						for (int n = 0; n < 6; n++)
 						{
@@ -781,7 +780,7 @@ public class UIShop : MonoBehaviour
 				// Shifts every later slot down one so owned gear stays packed from slot 0;
 				// equiped.Length serves as the slot count. The freed last slot is reset to empty,
 				// with level 1.
-				for (int num4 = sellItem + num; num4 < Main.equiped.Length - 1; num4++)
+				for (int num4 = sellItem + rowOffset; num4 < Main.equiped.Length - 1; num4++)
 				{
 					Main.myEquipType[num4] = Main.myEquipType[num4 + 1];
 					Main.myEquipSubType[num4] = Main.myEquipSubType[num4 + 1];
