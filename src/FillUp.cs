@@ -48,7 +48,7 @@ public class FillUp : MonoBehaviour {
      
         txtPurcent.text = "" + purcent + "%";
         // Int percent to fraction, e.g. 45 gives 0.45; values above 100 are not clamped here.
-        myTotalFill = (float)purcent / (float)100;
+        myTotalFill = purcent / 100f;
         FillImg.fillAmount = myTotalFill;
        
     }

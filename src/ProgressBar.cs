@@ -58,9 +58,9 @@ public class ProgressBar : MonoBehaviour
             yield break;
         }
         float fillAmount = target.fillAmount;
-        float num = 1f;
-        float playerLvl = (float)(Main.PlayerLvl + 1);
-        float single = 1f;
+        float nextMark = 1f;
+        float nextLvl = Main.PlayerLvl + 1;
+        float lvlProgress = 1f;
         // i steps by frame time over duration and runs from 0 to 1; SmoothStep eases from the
         // starting fill to maxFill.
         for (float i = 0f; i <= 1f; i += Time.deltaTime / this.duration)
@@ -69,18 +69,17 @@ public class ProgressBar : MonoBehaviour
             {
                 yield break;
             }
-            float single1 = Mathf.SmoothStep(fillAmount, maxFill, i);
-            target.fillAmount = single1;
-            single = single1 * playerLvl;
-            if (single >= num)
+            float fill = Mathf.SmoothStep(fillAmount, maxFill, i);
+            target.fillAmount = fill;
+            lvlProgress = fill * nextLvl;
+            if (lvlProgress >= nextMark)
             {
-                num = single + 1f;
+                nextMark = lvlProgress + 1f;
             }
             // stopFill ends the animation; FinishFill snaps to maxFill 0.1 s later.
             if (this.stopFill)
             {
                 this.MAX = maxFill;
-                int playerLvl1 = Main.PlayerLvl + 1;
                 base.Invoke("FinishFill", 0.1f);
                 yield break;
             }
@@ -109,8 +108,8 @@ public class ProgressBar : MonoBehaviour
         this.ProgressImg.fillAmount = 0f;
         this.isShowUnlock = showUnlock;
         this.BackHome.SetActive(false);
-        this.LvlA.text = string.Concat(Main.mainTXT[17], "1");
-        this.LvlB.text = string.Concat(Main.mainTXT[17], Main.PlayerLvl + 1);
+        this.LvlA.text = Main.mainTXT[17] + "1";
+        this.LvlB.text = Main.mainTXT[17] + (Main.PlayerLvl + 1);
         if (!this.stopFill)
         {
             base.StartCoroutine(this.FillImage(this.ProgressImg, maxFill));
@@ -118,7 +117,6 @@ public class ProgressBar : MonoBehaviour
         else
         {
             this.MAX = maxFill;
-            int playerLvl = Main.PlayerLvl + 1;
             base.Invoke("FinishFill", 0.1f);
         }
     }
