@@ -105,7 +105,7 @@ public class UIGame : MonoBehaviour
         t_Weapon.text = "" + Main.TempWeapon;
         t_Shield.text = "" + Main.TempShield;
         // Level is depth / 30 + 1, truncated; for example 75 m gives 2.5 + 1 = 3.5, shown as 3.
-        t_NumlittleLvl.text = "" + Math.Truncate((double)((float)Main.Depth / 30 + 1));
+        t_NumlittleLvl.text = "" + Math.Truncate((float)Main.Depth / 30 + 1);
 
         // The warning shows only once, because TooLow is reset only in InitPoints.
         if (Main.Depth / 30 + 1 > Main.levelWeapon && !TooLow)
@@ -157,43 +157,43 @@ public class UIGame : MonoBehaviour
 
         // Each shown row moves down 100, so skipped items leave no gap; with only Blood and
         // Sulfur, they sit at 186 and 86.
-        int temp2 = 186; // y position of ui elements
+        int rowY = 186; // y position of ui elements
 
         // quest ingrediants of the level
         if (myPlayer.d_Blood > 0)
         {
             t_Blood.text = "x" + myPlayer.d_Blood;
             Ingrediants[0].SetActive(true);
-            Ingrediants[0].transform.localPosition = new Vector3(-286, temp2, -1);
-            temp2 -= 100;
+            Ingrediants[0].transform.localPosition = new Vector3(-286, rowY, -1);
+            rowY -= 100;
         }
         if (myPlayer.d_Mercury > 0)
         {
             t_Mercury.text = "x" + myPlayer.d_Mercury;
             Ingrediants[1].SetActive(true);
-            Ingrediants[1].transform.localPosition = new Vector3(-286, temp2, -1);
-            temp2 -= 100;
+            Ingrediants[1].transform.localPosition = new Vector3(-286, rowY, -1);
+            rowY -= 100;
         }
         if (myPlayer.d_Ectoplasm > 0)
         {
             t_Ectoplasm.text = "x" + myPlayer.d_Ectoplasm;
             Ingrediants[2].SetActive(true);
-            Ingrediants[2].transform.localPosition = new Vector3(-286, temp2, -1);
-            temp2 -= 100;
+            Ingrediants[2].transform.localPosition = new Vector3(-286, rowY, -1);
+            rowY -= 100;
         }
         if (myPlayer.d_Sulfur > 0)
         {
             t_Sulfur.text = "x" + myPlayer.d_Sulfur;
             Ingrediants[3].SetActive(true);
-            Ingrediants[3].transform.localPosition = new Vector3(-286, temp2, -1);
-            temp2 -= 100;
+            Ingrediants[3].transform.localPosition = new Vector3(-286, rowY, -1);
+            rowY -= 100;
         }
         if (myPlayer.d_Tooth > 0)
         {
             t_Tooth.text = "x" + myPlayer.d_Tooth;
             Ingrediants[4].SetActive(true);
-            Ingrediants[4].transform.localPosition = new Vector3(-286, temp2, -1);
-            temp2 -= 100;
+            Ingrediants[4].transform.localPosition = new Vector3(-286, rowY, -1);
+            rowY -= 100;
         }
 
         t_Iron.text = "x" + myPlayer.d_Iron;
@@ -204,48 +204,48 @@ public class UIGame : MonoBehaviour
 
         t_Depth2.text = "" + Main.Depth + " m";
 
-        t_DepthLevel.text = Main.mainTXT[15] + Math.Truncate((double)((float)Main.Depth / 30 + 1));
+        t_DepthLevel.text = Main.mainTXT[15] + Math.Truncate((float)Main.Depth / 30 + 1);
 
         // Ore value is iron x1, copper x2, silver x3, gold x4 and mithril x5; 3 iron and 2 gold
         // give 3 + 8 = 11.
         cash = myPlayer.d_Iron;
 
         // The ore column starts again at the top, beside the ingredient column.
-        temp2 = 186;
+        rowY = 186;
         MultiplicatorsTXT[0].text = "= " + myPlayer.d_Iron + " <size=150%><sprite=0>";
         if (myPlayer.d_Iron > 0) {
             Minerals[0].SetActive(true);
-            Minerals[0].transform.localPosition = new Vector3(-266, temp2, -1);
-            temp2 -= 100;
+            Minerals[0].transform.localPosition = new Vector3(-266, rowY, -1);
+            rowY -= 100;
         }
 
         cash += myPlayer.d_Copper * 2;
         MultiplicatorsTXT[1].text = "= " + myPlayer.d_Copper * 2 + " <size=150%><sprite=0>";
         if (myPlayer.d_Copper > 0) {
             Minerals[1].SetActive(true);
-            Minerals[1].transform.localPosition = new Vector3(-266, temp2, -1);
-            temp2 -= 100;
+            Minerals[1].transform.localPosition = new Vector3(-266, rowY, -1);
+            rowY -= 100;
         }
         cash += myPlayer.d_Silver * 3;
         MultiplicatorsTXT[2].text = "= " + myPlayer.d_Silver * 3 + " <size=150%><sprite=0>";
         if (myPlayer.d_Silver > 0) {
             Minerals[2].SetActive(true);
-            Minerals[2].transform.localPosition = new Vector3(-266, temp2, -1);
-            temp2 -= 100;
+            Minerals[2].transform.localPosition = new Vector3(-266, rowY, -1);
+            rowY -= 100;
         }
         cash += myPlayer.d_Gold * 4;
         MultiplicatorsTXT[3].text = "= " + myPlayer.d_Gold * 4 + " <size=150%><sprite=0>";
         if (myPlayer.d_Gold > 0) {
             Minerals[3].SetActive(true);
-            Minerals[3].transform.localPosition = new Vector3(-266, temp2, -1);
-            temp2 -= 100;
+            Minerals[3].transform.localPosition = new Vector3(-266, rowY, -1);
+            rowY -= 100;
         }
         cash += myPlayer.d_Mithril * 5;
         MultiplicatorsTXT[4].text = "= " + myPlayer.d_Mithril * 5 + " <size=150%><sprite=0>";
         if (myPlayer.d_Mithril > 0) {
             Minerals[4].SetActive(true);
-            Minerals[4].transform.localPosition = new Vector3(-266, temp2, -1);
-            temp2 -= 100;
+            Minerals[4].transform.localPosition = new Vector3(-266, rowY, -1);
+            rowY -= 100;
         }
 
         // In the tutorial the cash text always shows 0, even though the value is still worked out.
@@ -259,14 +259,14 @@ public class UIGame : MonoBehaviour
         }
 
         // arrow
-        temp2 -= 180;
+        rowY -= 180;
         Minerals[5].SetActive(true);
-        Minerals[5].transform.localPosition = new Vector3(-50, temp2, -1);
+        Minerals[5].transform.localPosition = new Vector3(-50, rowY, -1);
 
         // cash
-        temp2 -= 180;
+        rowY -= 180;
         Minerals[6].SetActive(true);
-        Minerals[6].transform.localPosition = new Vector3(-80, temp2, -1);
+        Minerals[6].transform.localPosition = new Vector3(-80, rowY, -1);
     }
 
     public void FaderOn(bool state, float duration)

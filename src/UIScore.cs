@@ -42,7 +42,7 @@ public class UIScore : MonoBehaviour
     
     private int Crowns;
     private float timeNext;
-    int start2;
+    int mineralRowY;
     bool unlockShow;
     bool unlockShow2;
     [SerializeField] GameObject myUnlock;
@@ -202,12 +202,12 @@ public class UIScore : MonoBehaviour
         MultiplicatorsTXT[0].text = "= "+myPlayer.d_Iron+" <size=150%><sprite=0>";
         // Separate row cursor for mineral rows, with the same start and spacing as the ingredient
         // rows.
-        start2 = 186;
+        mineralRowY = 186;
         if(myPlayer.d_Iron > 0)
         {
             Minerals[0].SetActive(true);
-            Minerals[0].transform.localPosition = new Vector3(-247, start2, -1);
-            start2 -= 100;
+            Minerals[0].transform.localPosition = new Vector3(-247, mineralRowY, -1);
+            mineralRowY -= 100;
             MoneyShow(myPlayer.d_Iron);
         }
         // The next step waits speedScore only when it has something to show. A zero count runs it
@@ -244,8 +244,8 @@ public class UIScore : MonoBehaviour
         {
             MoneyShow(myPlayer.d_Copper);
             Minerals[1].SetActive(true);
-            Minerals[1].transform.localPosition = new Vector3(-247, start2, -1);
-            start2 -= 100;
+            Minerals[1].transform.localPosition = new Vector3(-247, mineralRowY, -1);
+            mineralRowY -= 100;
         }
 
         
@@ -265,8 +265,8 @@ public class UIScore : MonoBehaviour
         {
             MoneyShow(myPlayer.d_Silver);
             Minerals[2].SetActive(true);
-            Minerals[2].transform.localPosition = new Vector3(-247, start2, -1);
-            start2 -= 100;
+            Minerals[2].transform.localPosition = new Vector3(-247, mineralRowY, -1);
+            mineralRowY -= 100;
         }
 
         if(myPlayer.d_Gold == 0){ timeNext = 0; }
@@ -285,8 +285,8 @@ public class UIScore : MonoBehaviour
         {
             MoneyShow(myPlayer.d_Gold);
             Minerals[3].SetActive(true);
-            Minerals[3].transform.localPosition = new Vector3(-247, start2, -1);
-            start2 -= 100;
+            Minerals[3].transform.localPosition = new Vector3(-247, mineralRowY, -1);
+            mineralRowY -= 100;
         }
 
         if(myPlayer.d_Mithril == 0){ timeNext = 0; }
@@ -304,8 +304,8 @@ public class UIScore : MonoBehaviour
         {
             MoneyShow(myPlayer.d_Mithril);
             Minerals[4].SetActive(true);
-            Minerals[4].transform.localPosition = new Vector3(-247, start2, -1);
-            start2 -= 100;
+            Minerals[4].transform.localPosition = new Vector3(-247, mineralRowY, -1);
+            mineralRowY -= 100;
         }
         // The depth step always waits speedScore, whatever the mithril count.
         Invoke("ShowDepth", speedScore); 
@@ -321,12 +321,12 @@ public class UIScore : MonoBehaviour
         MultiplicatorsTXT[5].text = "";
 
         // The two summary rows go 180 and 360 below the last mineral row, at x 25.
-        start2 -= 180;
+        mineralRowY -= 180;
         Minerals[5].SetActive(true);
-        Minerals[5].transform.localPosition = new Vector3(25, start2, -1);
-        start2 -= 180;
+        Minerals[5].transform.localPosition = new Vector3(25, mineralRowY, -1);
+        mineralRowY -= 180;
         Minerals[6].SetActive(true);
-        Minerals[6].transform.localPosition = new Vector3(25, start2, -1);
+        Minerals[6].transform.localPosition = new Vector3(25, mineralRowY, -1);
         if(Main.TotalCash > 99999)
         {
             Main.TotalCash = 99999;
@@ -344,9 +344,9 @@ public class UIScore : MonoBehaviour
         Main.NumberTry++;
         unlockShow = false;
         unlockShow2 = false;
-        float minLvl = 0;
+        float minDepth = 0;
         // Reaching the next level needs depth 30 × PlayerLvl. For example, level 2 needs 60 m.
-        float maxLvl = (30 * Main.PlayerLvl);
+        float nextLvlDepth = (30 * Main.PlayerLvl);
         if(!Main.FirstIngrediant && Main.TotalBlood > 5)
         {
             Main.FirstIngrediant = true;
@@ -411,11 +411,11 @@ public class UIScore : MonoBehaviour
         }
 
         float readBar;
-        if(Main.Depth < minLvl){
+        if(Main.Depth < minDepth){
             readBar = 0f;
             myBar.FillMeUp(readBar, unlockShow);
         }
-        else if(Main.Depth >= maxLvl)
+        else if(Main.Depth >= nextLvlDepth)
         {
             readBar = 1f;
             // The restock time is stored as the current time minus one hour, as a long time
