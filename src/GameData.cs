@@ -50,16 +50,16 @@ public class GameData : MonoBehaviour {
 		Main.PaidGame = false;
 		// lastLostLife is set to "now" before prefs load, so a player with no saved value starts
 		// with no time-based lives owed.
-		System.DateTime dt = System.DateTime.Now;			
-		// dtp is one hour in the past. A shop that has never restocked is therefore stamped an
+		System.DateTime now = System.DateTime.Now;			
+		// hourAgo is one hour in the past. A shop that has never restocked is therefore stamped an
 		// hour back, and the hourly restock is already due.
-		System.DateTime dtp = System.DateTime.Now.Add(new System.TimeSpan(-1,0,0));
-		Main.lastLostLife = dt.ToLongTimeString();
+		System.DateTime hourAgo = System.DateTime.Now.Add(new System.TimeSpan(-1,0,0));
+		Main.lastLostLife = now.ToLongTimeString();
 
 		// The restock stamp is only seeded when it is null, so a value already set in Main is
 		// never overwritten here.
 		if(Main.lastRestockShop==null){
-			Main.lastRestockShop = dtp.ToLongTimeString ();
+			Main.lastRestockShop = hourAgo.ToLongTimeString ();
 			}
 		// Only a French system language selects 2. Otherwise Main.Language keeps its current
 		// value, and saved prefs loaded next may still change it.
@@ -644,25 +644,25 @@ public class GameData : MonoBehaviour {
 			// lastLostLife is held as a long-time string with no date part, so DateTime.Parse
 			// reads it as that time on the current day. A time later in the day than now was
 			// stamped the day before.
-			System.DateTime lLife = System.DateTime.Parse(Main.lastLostLife, cultureInfoObject);
-			if(lLife>System.DateTime.Now) lLife=lLife.AddDays(-1);
-			double timer = (System.DateTime.Now-lLife).TotalSeconds;
+			System.DateTime lostAt = System.DateTime.Parse(Main.lastLostLife, cultureInfoObject);
+			if(lostAt>System.DateTime.Now) lostAt=lostAt.AddDays(-1);
+			double elapsed = (System.DateTime.Now-lostAt).TotalSeconds;
 			
-			// Worked example: 2,000 seconds elapsed gives test = 2.22, so (int)test adds 2 lives.
+			// Worked example: 2,000 seconds elapsed gives periods = 2.22, so (int)periods adds 2 lives.
 			// 5,400 seconds gives 6, capped to maxLife.
-			double test=(double)timer/900;
+			double periods=elapsed/900;
 			// Under one full period no life is added, and newTimer holds the seconds left until
 			// the next one. For example, 300 seconds elapsed leaves 600.
-			if(timer<900) {
-				Main.newTimer=900-(int)timer;
+			if(elapsed<900) {
+				Main.newTimer=900-(int)elapsed;
 			}else{
-				// Capping test only bounds the amount added. Life can still go past maxLife, so it
+				// Capping periods only bounds the amount added. Life can still go past maxLife, so it
 				// is clamped again below.
-				if(test>maxLife)test=maxLife;
+				if(periods>maxLife)periods=maxLife;
 				
-				Main.Life+=(int)test;
+				Main.Life+=(int)periods;
 				// The stamp moves past the periods credited, so Timer does not credit them again.
-				Main.lastLostLife = lLife.AddSeconds(900*(int)test).ToLongTimeString();
+				Main.lastLostLife = lostAt.AddSeconds(900*(int)periods).ToLongTimeString();
 				
 				// Save only runs when the clamp fires. A gain that stays at or under maxLife
 				// changes Main.Life in memory but is not saved here.

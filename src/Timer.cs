@@ -16,7 +16,7 @@ public class Timer : MonoBehaviour {
 
 	private System.IFormatProvider cultureInfoObject;
 
-	private int timeRemainCalc = 0;
+	private int elapsedSeconds = 0;
 	private int timeRemain = 900;
 
     void Start()
@@ -57,24 +57,24 @@ public class Timer : MonoBehaviour {
         	DateTime newDate = DateTime.Now;
 			if(oldDate > newDate) oldDate = oldDate.AddDays(-1);
 
-			TimeSpan ts = (newDate) - oldDate;
-        	timeRemainCalc = (int)ts.TotalSeconds;
+			TimeSpan elapsed = (newDate) - oldDate;
+        	elapsedSeconds = (int)elapsed.TotalSeconds;
         	
-        	timeRemain = 900-timeRemainCalc;
+        	timeRemain = 900-elapsedSeconds;
         	
 			// Whole 900-second periods passed: 2000 s gives 2 lives and 1100 s left shown as 18:20
 			// for the next.
-			int numi = timeRemainCalc/900;
+			int livesDue = elapsedSeconds/900;
 
-			TimeSpan t = TimeSpan.FromSeconds( timeRemain );
+			TimeSpan untilNext = TimeSpan.FromSeconds( timeRemain );
 
 			string answer = string.Format("{0:D2}:{1:D2}", 
-			                    t.Minutes, 
-			                    t.Seconds);
+			                    untilNext.Minutes, 
+			                    untilNext.Seconds);
 
-        	if(numi>=1)
+        	if(livesDue>=1)
         	{
-				Main.Life += numi;
+				Main.Life += livesDue;
 				
 				if(Main.Life >maxLife)
 				{
