@@ -10,14 +10,14 @@ public static class AspectRatio
     /// </summary>
     public static Vector2 GetAspectRatio(int x, int y)
     {
-        float single = (float)x / (float)y;
-        int num = 0;
+        float ratio = (float)x / y;
+        int multiplier = 0;
         do
         {
-            num++;
+            multiplier++;
         }
-        while (Math.Round((double)(single * (float)num), 2) != (double)Mathf.RoundToInt(single * (float)num));
-        return new Vector2((float)Math.Round((double)(single * (float)num), 2), (float)num);
+        while (Math.Round(ratio * multiplier, 2) != Mathf.RoundToInt(ratio * multiplier));
+        return new Vector2((float)Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     /// <summary>
@@ -25,46 +25,46 @@ public static class AspectRatio
     /// </summary>
     public static Vector2 GetAspectRatio(Vector2 xy)
     {
-        float single = xy.x / xy.y;
-        int num = 0;
+        float ratio = xy.x / xy.y;
+        int multiplier = 0;
         do
         {
-            num++;
+            multiplier++;
         }
-        while (Math.Round((double)(single * (float)num), 2) != (double)Mathf.RoundToInt(single * (float)num));
-        return new Vector2((float)Math.Round((double)(single * (float)num), 2), (float)num);
+        while (Math.Round(ratio * multiplier, 2) != Mathf.RoundToInt(ratio * multiplier));
+        return new Vector2((float)Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     public static Vector2 GetAspectRatio(int x, int y, bool debug)
     {
-        float single = (float)x / (float)y;
-        int num = 0;
+        float ratio = (float)x / y;
+        int multiplier = 0;
         do
         {
-            num++;
+            multiplier++;
         }
-        while (Math.Round((double)(single * (float)num), 2) != (double)Mathf.RoundToInt(single * (float)num));
+        while (Math.Round(ratio * multiplier, 2) != Mathf.RoundToInt(ratio * multiplier));
         // The logged ratio is unrounded, while the returned ratio is rounded to two decimals.
         if (debug)
         {
-            Debug.Log(string.Concat(new object[] { "Aspect ratio is ", single * (float)num, ":", num, " (Resolution: ", x, "x", y, ")" }));
+            Debug.Log("Aspect ratio is " + ratio * multiplier + ":" + multiplier + " (Resolution: " + x + "x" + y + ")");
         }
-        return new Vector2((float)Math.Round((double)(single * (float)num), 2), (float)num);
+        return new Vector2((float)Math.Round(ratio * multiplier, 2), multiplier);
     }
 
     public static Vector2 GetAspectRatio(Vector2 xy, bool debug)
     {
-        float single = xy.x / xy.y;
-        int num = 0;
+        float ratio = xy.x / xy.y;
+        int multiplier = 0;
         do
         {
-            num++;
+            multiplier++;
         }
-        while (Math.Round((double)(single * (float)num), 2) != (double)Mathf.RoundToInt(single * (float)num));
+        while (Math.Round(ratio * multiplier, 2) != Mathf.RoundToInt(ratio * multiplier));
         if (debug)
         {
-            Debug.Log(string.Concat(new object[] { "Aspect ratio is ", single * (float)num, ":", num, " (Resolution: ", xy.x, "x", xy.y, ")" }));
+            Debug.Log("Aspect ratio is " + ratio * multiplier + ":" + multiplier + " (Resolution: " + xy.x + "x" + xy.y + ")");
         }
-        return new Vector2((float)Math.Round((double)(single * (float)num), 2), (float)num);
+        return new Vector2((float)Math.Round(ratio * multiplier, 2), multiplier);
     }
 }
