@@ -13,11 +13,11 @@ public class DetectGround : MonoBehaviour
     /// </summary>
     public void SendLocX(int X)
     {
-        ((Component)this.myPlayer).SendMessage("ApplyLocX", X);
+        this.myPlayer.SendMessage("ApplyLocX", X);
     }
 
     public void SendLocY(int Y)
     {
-        ((Component)this.myPlayer).SendMessage("ApplyLocY", Y);
+        this.myPlayer.SendMessage("ApplyLocY", Y);
     }
 }

@@ -12,12 +12,10 @@ public class DetectPlayer : MonoBehaviour
     {
         // Only objects tagged TileCollider receive this tile's coordinates, sent by name as
         // SendLocX, then SendLocY.
-        if (((Component)coll).gameObject.tag == "TileCollider")
+        if (coll.gameObject.tag == "TileCollider")
         {
-            int num = this.myTile.locX;
-            int num1 = this.myTile.locY;
-            ((Component)coll).gameObject.SendMessage("SendLocX", num);
-            ((Component)coll).gameObject.SendMessage("SendLocY", num1);
+            coll.gameObject.SendMessage("SendLocX", this.myTile.locX);
+            coll.gameObject.SendMessage("SendLocY", this.myTile.locY);
         }
     }
 }

@@ -13,10 +13,10 @@ public class EjectMe : MonoBehaviour
     public void EjectThis()
     {
         base.gameObject.SetActive(true);
-        float single = (float)Random.Range(50000, 100000);
-        base.transform.localRotation = Quaternion.Euler(0f, 0f, (float)Random.Range(0, 360));
-        base.transform.localPosition = new Vector3(base.transform.position.x + (float)Random.Range(-100, 100), base.transform.position.y + (float)Random.Range(-100, 100), -1f);
-        base.GetComponent<Rigidbody2D>().velocity = base.transform.TransformDirection(new Vector3((float)Random.Range(-100, 100), -500f, single));
+        float zSpeed = Random.Range(50000, 100000);
+        base.transform.localRotation = Quaternion.Euler(0f, 0f, Random.Range(0, 360));
+        base.transform.localPosition = new Vector3(base.transform.position.x + Random.Range(-100, 100), base.transform.position.y + Random.Range(-100, 100), -1f);
+        base.GetComponent<Rigidbody2D>().velocity = base.transform.TransformDirection(new Vector3(Random.Range(-100, 100), -500f, zSpeed));
         // Invoked by name; OffMe puts the body to sleep before deactivating it.
         base.Invoke("OffMe", 3f);
     }
