@@ -15,8 +15,8 @@ public class DeepBar : MonoBehaviour
 
     public void UpdateDeep(int deep)
     {
-        this.deepnessTxt.text = string.Concat(string.Empty, deep, " m");
+        this.deepnessTxt.text = deep + " m";
         // Level goes up every 30 metres: depth 0 to 29 is level 1, and 30 is level 2.
-        this.levelTxt.text = string.Concat(Main.mainTXT[15], deep / 30 + 1);
+        this.levelTxt.text = Main.mainTXT[15] + (deep / 30 + 1);
     }
 }

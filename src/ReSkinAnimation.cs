@@ -11,8 +11,8 @@ public class ReSkinAnimation : MonoBehaviour
 
     public void ReSkin(string spriteSheetName)
     {
-        Sprite[] spriteArray = Resources.LoadAll<Sprite>(string.Concat("SpriteR/Characters/", spriteSheetName));
-        for (int i = 0; i < (int)this.mySprites.Length; i++)
+        Sprite[] spriteArray = Resources.LoadAll<Sprite>("SpriteR/Characters/" + spriteSheetName);
+        for (int i = 0; i < this.mySprites.Length; i++)
         {
             string name = this.mySprites[i].sprite.name;
             // Matches by sprite name; a renderer with no sprite of the same name in the sheet

@@ -24,8 +24,7 @@ public class ScrollTiles : MonoBehaviour
     public void StartScroll()
     {
         // Kills any previous scroll so only one tween moves the object.
-        Tween tween = this.myTween;
-        TweenExtensions.Kill(tween, true);
+        TweenExtensions.Kill(this.myTween, true);
         // Bobs 20 units down and back forever; each leg lasts 1/ScrollSpeed seconds, so
         // ScrollSpeed must be nonzero.
         this.myTween = base.transform.DOLocalMoveY(-20f, 1f / this.ScrollSpeed, true).SetRelative<Tweener>(true).SetLoops<Tweener>(-1, LoopType.Yoyo).SetEase<Tweener>(Ease.Linear);
@@ -33,8 +32,7 @@ public class ScrollTiles : MonoBehaviour
 
     public void StopScroll()
     {
-        Tween tween = this.myTween;
-        TweenExtensions.Kill(tween, true);
+        TweenExtensions.Kill(this.myTween, true);
     }
 
     private void Update()

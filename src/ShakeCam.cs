@@ -11,6 +11,6 @@ public class ShakeCam : MonoBehaviour
     {
         DOTween.Complete("Shake", false);
         // force scales both the height (32 per unit) and the duration (0.2 s per unit).
-        base.gameObject.transform.DOPunchPosition(new Vector3(0f, 32f * (float)force, 0f), 0.2f * (float)force, 10, 90f, true).SetId<Tweener>("Shake");
+        base.gameObject.transform.DOPunchPosition(new Vector3(0f, 32f * force, 0f), 0.2f * force, 10, 90f, true).SetId<Tweener>("Shake");
     }
 }
