@@ -84,8 +84,8 @@ public class Mineral : Tile {
             AudioController.Play("Boom");
  			
  		
-            int l = locX - 1;
-			int l2 = locY - 1;
+            int col = locX - 1;
+			int row = locY - 1;
             // This cell is replaced by an empty tile before the neighbours, so a chain that
             // reaches back into it hits Empty.GoExplode, which does nothing.
             this.Explode();
@@ -94,20 +94,20 @@ public class Mineral : Tile {
 
  			// Fire reaches 2 cells straight out and 1 diagonally. The bounds assume 7 columns and
  			// 24 rows, both 1-based; e.g. locX 3 gives index 0 for the left 2 cell.
- 			if (locX > 2) {myManager.o_GameTiles[l-2,l2].SendMessage("GoExplode");}
-			if (locX > 1) {myManager.o_GameTiles[l-1,l2].SendMessage("GoExplode");}
-			if (locX < 6) {myManager.o_GameTiles[l+2,l2].SendMessage("GoExplode");}
-			if (locX < 7) {myManager.o_GameTiles[l+1,l2].SendMessage("GoExplode");}
+ 			if (locX > 2) {myManager.o_GameTiles[col-2,row].SendMessage("GoExplode");}
+			if (locX > 1) {myManager.o_GameTiles[col-1,row].SendMessage("GoExplode");}
+			if (locX < 6) {myManager.o_GameTiles[col+2,row].SendMessage("GoExplode");}
+			if (locX < 7) {myManager.o_GameTiles[col+1,row].SendMessage("GoExplode");}
 
-			if (locY > 2) {myManager.o_GameTiles[l,l2-2].SendMessage("GoExplode");}
-			if (locY > 1) {myManager.o_GameTiles[l,l2-1].SendMessage("GoExplode");}
-			if (locY < 23) {myManager.o_GameTiles[l,l2+2].SendMessage("GoExplode");}
-			if (locY < 24) {myManager.o_GameTiles[l,l2+1].SendMessage("GoExplode");}
+			if (locY > 2) {myManager.o_GameTiles[col,row-2].SendMessage("GoExplode");}
+			if (locY > 1) {myManager.o_GameTiles[col,row-1].SendMessage("GoExplode");}
+			if (locY < 23) {myManager.o_GameTiles[col,row+2].SendMessage("GoExplode");}
+			if (locY < 24) {myManager.o_GameTiles[col,row+1].SendMessage("GoExplode");}
 
-			if (locY < 24 & locX > 1) {myManager.o_GameTiles[l-1,l2+1].SendMessage("GoExplode");}
-			if (locY < 24 & locX < 7) {myManager.o_GameTiles[l+1,l2+1].SendMessage("GoExplode");}
-			if (locY >1 & locX > 1) {myManager.o_GameTiles[l-1,l2-1].SendMessage("GoExplode");}
-			if (locY >1 & locX < 7) {myManager.o_GameTiles[l+1,l2-1].SendMessage("GoExplode");}
+			if (locY < 24 & locX > 1) {myManager.o_GameTiles[col-1,row+1].SendMessage("GoExplode");}
+			if (locY < 24 & locX < 7) {myManager.o_GameTiles[col+1,row+1].SendMessage("GoExplode");}
+			if (locY >1 & locX > 1) {myManager.o_GameTiles[col-1,row-1].SendMessage("GoExplode");}
+			if (locY >1 & locX < 7) {myManager.o_GameTiles[col+1,row-1].SendMessage("GoExplode");}
  			
  			// Special bursts cost one weapon point directly instead of calling DamageWeapon; at 2
  			// or below the weapon glows.
@@ -124,8 +124,8 @@ public class Mineral : Tile {
             GameObject findExploIce = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Ice");
 
-            int l3 = locX - 1;
-            int ll = locY - 1;
+            int col = locX - 1;
+            int row = locY - 1;
             this.Explode();
             // IceExplode is only true while the neighbours get GoExplode, so only code running
             // inside those calls sees it set.
@@ -135,16 +135,16 @@ public class Mineral : Tile {
 
 
             // Ice clears the 8 neighbours around the tile, each with an ice animation.
-            if (locX > 1) { GameObject particuleExploi1 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 - 1, ll].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 - 1, ll].SendMessage("GoExplode"); }
-            if (locX < 7) { GameObject particuleExploi2 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 + 1, ll].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 + 1, ll].SendMessage("GoExplode"); }
+            if (locX > 1) { GameObject particuleExploi1 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col - 1, row].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col - 1, row].SendMessage("GoExplode"); }
+            if (locX < 7) { GameObject particuleExploi2 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col + 1, row].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col + 1, row].SendMessage("GoExplode"); }
 
-            if (locY > 1) { GameObject particuleExploi3 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3, ll - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3, ll - 1].SendMessage("GoExplode"); }
-            if (locY < 24) { GameObject particuleExploi4 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3, ll + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3, ll + 1].SendMessage("GoExplode"); }
+            if (locY > 1) { GameObject particuleExploi3 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col, row - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col, row - 1].SendMessage("GoExplode"); }
+            if (locY < 24) { GameObject particuleExploi4 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col, row + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col, row + 1].SendMessage("GoExplode"); }
 
-            if (locY < 24 & locX > 1) { GameObject particuleExploi5 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 - 1, ll + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 - 1, ll + 1].SendMessage("GoExplode"); }
-            if (locY < 24 & locX < 7) { GameObject particuleExploi6 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 + 1, ll + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 + 1, ll + 1].SendMessage("GoExplode"); }
-            if (locY > 1 & locX > 1) { GameObject particuleExploi7 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 - 1, ll - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 - 1, ll - 1].SendMessage("GoExplode"); }
-            if (locY > 1 & locX < 7) { GameObject particuleExploi8 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[l3 + 1, ll - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l3 + 1, ll - 1].SendMessage("GoExplode"); }
+            if (locY < 24 & locX > 1) { GameObject particuleExploi5 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col - 1, row + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col - 1, row + 1].SendMessage("GoExplode"); }
+            if (locY < 24 & locX < 7) { GameObject particuleExploi6 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col + 1, row + 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col + 1, row + 1].SendMessage("GoExplode"); }
+            if (locY > 1 & locX > 1) { GameObject particuleExploi7 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col - 1, row - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col - 1, row - 1].SendMessage("GoExplode"); }
+            if (locY > 1 & locX < 7) { GameObject particuleExploi8 = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[col + 1, row - 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col + 1, row - 1].SendMessage("GoExplode"); }
 
 
             Main.IceExplode = false;
@@ -160,13 +160,13 @@ public class Mineral : Tile {
 
 			AudioController.Play("Volt");
 
-            int l = locX - 1;
-            int l2 = locY - 1;
+            int col = locX - 1;
+            int row = locY - 1;
 
             // This first bolt stands on the row below, so a tile in the last row (locY 24) has none.
             if (locY < 24)
             {
-                GameObject particuleExploi11 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[l, l2 + 1].transform.position, transform.rotation) as GameObject;
+                GameObject particuleExploi11 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[col, row + 1].transform.position, transform.rotation) as GameObject;
                 // Sets localPosition from world coordinates, raised 154 units, to place the bolt top
                 // above the column.
                 particuleExploi11.transform.localPosition = new Vector3(particuleExploi11.transform.position.x, particuleExploi11.transform.position.y+154, particuleExploi11.transform.position.z);
@@ -179,9 +179,9 @@ public class Mineral : Tile {
 
             // Lightning clears up to 3 cells in the column at increasing row index; the last one
             // uses a different animation.
-            if(locY < 24) { GameObject particuleExploi1 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[l, l2+ 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l,l2+1].SendMessage("GoExplode");}
-			if(locY < 23) { GameObject particuleExploi2 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[l,l2+ 2].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l,l2+2].SendMessage("GoExplode");}
-			if(locY < 22) { GameObject particuleExploi3 = Instantiate(GameData.powerAnim[2], myManager.o_GameTiles[l,l2+ 3].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[l,l2+3].SendMessage("GoExplode");}
+            if(locY < 24) { GameObject particuleExploi1 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[col, row+ 1].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col,row+1].SendMessage("GoExplode");}
+			if(locY < 23) { GameObject particuleExploi2 = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[col,row+ 2].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col,row+2].SendMessage("GoExplode");}
+			if(locY < 22) { GameObject particuleExploi3 = Instantiate(GameData.powerAnim[2], myManager.o_GameTiles[col,row+ 3].transform.position, transform.rotation) as GameObject; myManager.o_GameTiles[col,row+3].SendMessage("GoExplode");}
 			
 			Main.TempWeapon --;
 			if(Main.TempWeapon <= 2)
