@@ -276,9 +276,9 @@ public class DCManager : MonoBehaviour
         int[,] elem = new int[2, 3];
         for (int c = 0; c < 6; c++)
         {
-            if (!Main.equiped[c] || Main.myEquipType[c] == 0)
+            if (!Main.equiped[c] || Main.myEquipType[c] == (int)equipType.None)
                 continue;
-            int item = Main.myEquipType[c] == 3 ? 1 : 0;
+            int item = Main.myEquipType[c] == (int)equipType.Shield ? 1 : 0;
             for (int s = 0; s < 3; s++)
             {
                 if (Main.slotPurcent[c, s] != 100)

@@ -193,15 +193,15 @@ public class Mob : Tile {
 						// Lightning strikes only downward, up to three tiles in the same column.
 						// The third tile gets a different effect, powerAnim[2].
 						if(locY<24){
-								GameObject ice = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
+								GameObject bolt = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+1].transform.position,transform.rotation) as GameObject;
 								myManager.o_GameTiles[newX,newY+1].SendMessage("GoExplode");
 						}
 						if(locY<23){
-								GameObject ice = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+2].transform.position,transform.rotation) as GameObject;
+								GameObject bolt = Instantiate(GameData.powerAnim[1],myManager.o_GameTiles[newX,newY+2].transform.position,transform.rotation) as GameObject;
 								myManager.o_GameTiles[newX,newY+2].SendMessage("GoExplode");
 						}
 						if(locY<22){
-								GameObject ice = Instantiate(GameData.powerAnim[2],myManager.o_GameTiles[newX,newY+3].transform.position,transform.rotation) as GameObject;
+								GameObject bolt = Instantiate(GameData.powerAnim[2],myManager.o_GameTiles[newX,newY+3].transform.position,transform.rotation) as GameObject;
 								myManager.o_GameTiles[newX,newY+3].SendMessage("GoExplode");
 						}
 						

@@ -143,11 +143,11 @@ public class Player : MonoBehaviour {
 	{
 		for(int g=0;g<6;g++)
 		{
-			if(Main.equiped[g] & Main.myEquipType[g] == 1)
+			if(Main.equiped[g] & Main.myEquipType[g] == (int)equipType.Sword)
 			{
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[g]];
 			}
-			else if(Main.equiped[g] & Main.myEquipType[g] == 2)
+			else if(Main.equiped[g] & Main.myEquipType[g] == (int)equipType.Mace)
 			{
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[g]];
 			}
@@ -180,7 +180,7 @@ public class Player : MonoBehaviour {
 		// durability.
 		for(int c=0;c<6;c++)
 		{
-			if(Main.equiped[c] & Main.myEquipType[c] == 3)
+			if(Main.equiped[c] & Main.myEquipType[c] == (int)equipType.Shield)
 			{
 				shieldNOT = false;
 
@@ -188,7 +188,7 @@ public class Player : MonoBehaviour {
 				myShield.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[c]];
 				Main.ShieldDurability = Main.durability[c];
 			}
-			else if(Main.equiped[c] & Main.myEquipType[c] == 1)
+			else if(Main.equiped[c] & Main.myEquipType[c] == (int)equipType.Sword)
 			{
 				myWeapon.GetComponent<SpriteRenderer>().sprite = GameData.swords[Main.myEquipSubType[c]];
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[c]];
@@ -198,7 +198,7 @@ public class Player : MonoBehaviour {
 				
 				weaponNOT = false;
 			}
-			else if(Main.equiped[c] & Main.myEquipType[c] == 2)
+			else if(Main.equiped[c] & Main.myEquipType[c] == (int)equipType.Mace)
 			{
 				myWeapon.GetComponent<SpriteRenderer>().sprite = GameData.maces[Main.myEquipSubType[c]];
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[c]];
