@@ -527,31 +527,31 @@ public class DCManager : MonoBehaviour
     /// </summary>
     private void ScrollGrid()
     {
-        int k = player.playerPosY - 4;
+        int shift = player.playerPosY - 4;
         if (player.playerPosY <= 8)
             return;
 
         for (int x = 0; x < 7; x++)
         {
-            for (int y = 0; y < k; y++)
+            for (int y = 0; y < shift; y++)
                 Destroy(o_GameTiles[x, y]);
-            for (int y = k; y < 24; y++)
+            for (int y = shift; y < 24; y++)
             {
-                o_GameTiles[x, y - k] = o_GameTiles[x, y];
-                o_GameTiles[x, y - k].name = "Tile" + x + "_" + (y - k);
-                o_GameTiles[x, y - k].GetComponent<Tile>().locY = y - k + 1;
+                o_GameTiles[x, y - shift] = o_GameTiles[x, y];
+                o_GameTiles[x, y - shift].name = "Tile" + x + "_" + (y - shift);
+                o_GameTiles[x, y - shift].GetComponent<Tile>().locY = y - shift + 1;
             }
         }
-        Main.BaseDepth += k;
-        for (int y = 24 - k; y < 24; y++)
+        Main.BaseDepth += shift;
+        for (int y = 24 - shift; y < 24; y++)
             for (int x = 0; x < 7; x++)
                 DrawTile(x, y);
 
-        player.playerPosY -= k;
+        player.playerPosY -= shift;
         for (int i = 0; i < player.moveOrderY.Count; i++)
-            player.moveOrderY[i] -= k;
+            player.moveOrderY[i] -= shift;
         Transform holder = player.transform.parent;
-        holder.position = holder.position + new Vector3(0, k * step * holder.localScale.y, 0);
+        holder.position = holder.position + new Vector3(0, shift * step * holder.localScale.y, 0);
 
         MarkWorld();
         CheckVisibleTiles();

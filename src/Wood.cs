@@ -35,7 +35,7 @@ public class Wood : Tile
         int r = Random.Range(0, 100);
         if (r < myManager.powerBlast)
         {
-            GameObject k = Instantiate(GameData.particuleFX[1], transform.position, transform.rotation) as GameObject;
+            GameObject blast = Instantiate(GameData.particuleFX[1], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Boom");
             int x, y, n;
             x = locX - 1;
@@ -104,7 +104,7 @@ public class Wood : Tile
         }
         else if (r < myManager.powerIce)
         {
-            GameObject k = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
+            GameObject blast = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Ice");
 
             int x, y, n;
@@ -119,42 +119,42 @@ public class Wood : Tile
             // Ice breaks all eight adjacent cells and places an effect on each.
             if (locX > 1)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), y].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), y].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x - 1), y].SendMessage("GoExplode");
             }
             if (locX < 7)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), y].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), y].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x + 1), y].SendMessage("GoExplode");
             }
             if (locY > 1)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x), y - 1].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x), y - 1].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x), y - 1].SendMessage("GoExplode");
             }
             if (locY < 24)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x), y + 1].SendMessage("GoExplode");
             }
             if (locY < 24 & locX > 1)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), (y + 1)].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), (y + 1)].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x - 1), (y + 1)].SendMessage("GoExplode");
             }
             if (locY < 24 & locX < 7)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), (y + 1)].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), (y + 1)].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x + 1), (y + 1)].SendMessage("GoExplode");
             }
             if (locY > 1 & locX > 1)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), (y - 1)].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x - 1), (y - 1)].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x - 1), (y - 1)].SendMessage("GoExplode");
             }
             if (locY > 1 & locX < 7)
             {
-                GameObject a = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), (y - 1)].transform.position, transform.rotation) as GameObject;
+                GameObject ice = Instantiate(GameData.powerAnim[0], myManager.o_GameTiles[(x + 1), (y - 1)].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x + 1), (y - 1)].SendMessage("GoExplode");
             }
             Main.IceExplode = false;
@@ -175,8 +175,8 @@ public class Wood : Tile
             // none.
             if (locY < 24)
             {
-                GameObject b = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
-                b.transform.localPosition = new Vector3(b.transform.position.x, (b.transform.position.y + 154), b.transform.position.z);
+                GameObject bolt = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
+                bolt.transform.localPosition = new Vector3(bolt.transform.position.x, (bolt.transform.position.y + 154), bolt.transform.position.z);
             }
             Main.Explode = true;
             Main.ExplodeForce = 1;
@@ -185,17 +185,17 @@ public class Wood : Tile
             // row 24.
             if (locY < 24)
             {
-                GameObject a = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
+                GameObject bolt = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 1].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x), y + 1].SendMessage("GoExplode");
             }
             if (locY < 23)
             {
-                GameObject a = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 2].transform.position, transform.rotation) as GameObject;
+                GameObject bolt = Instantiate(GameData.powerAnim[1], myManager.o_GameTiles[(x), y + 2].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x), y + 2].SendMessage("GoExplode");
             }
             if (locY < 22)
             {
-                GameObject a = Instantiate(GameData.powerAnim[2], myManager.o_GameTiles[(x), y + 3].transform.position, transform.rotation) as GameObject;
+                GameObject bolt = Instantiate(GameData.powerAnim[2], myManager.o_GameTiles[(x), y + 3].transform.position, transform.rotation) as GameObject;
                 myManager.o_GameTiles[(x), y + 3].SendMessage("GoExplode");
             }
             Main.TempWeapon--;
