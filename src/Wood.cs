@@ -104,7 +104,7 @@ public class Wood : Tile
         }
         else if (r < myManager.powerIce)
         {
-            GameObject blast = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
+            GameObject frost = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Ice");
 
             int x, y, n;
