@@ -139,15 +139,15 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
         PlaceEquip();
         // Player level caps the visible gems: at level L, only the first min(L, 14) gems show. At
         // level 3, for example, Gems[0..2] stay active.
-        int aa = Main.PlayerLvl;
-        if (aa > 14)
+        int visibleGems = Main.PlayerLvl;
+        if (visibleGems > 14)
         {
-            aa = 14;
+            visibleGems = 14;
         }
         for (int i = 0; i < 14; i++)
         {
             Gems[i].SetActive(true);
-            if (aa <= i)
+            if (visibleGems <= i)
             {
                 Gems[i].SetActive(false);
             }
@@ -206,7 +206,7 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
 
     public void TryCraft()
     {
-        bool craftOK = false;
+        bool ingredientShort = false;
         int add = 0;
         if (!firstRow)
         {
@@ -245,31 +245,31 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                     case 0:
                         if (Main.TotalBlood < IngrediantNbr[i])
                         {
-                            craftOK = true;
+                            ingredientShort = true;
                         }
                         break;
                     case 1:
                         if (Main.TotalMercury < IngrediantNbr[i])
                         {
-                            craftOK = true;
+                            ingredientShort = true;
                         }
                         break;
                     case 2:
                         if (Main.TotalEctoplasm < IngrediantNbr[i])
                         {
-                            craftOK = true;
+                            ingredientShort = true;
                         }
                         break;
                     case 3:
                         if (Main.TotalSulfur < IngrediantNbr[i])
                         {
-                            craftOK = true;
+                            ingredientShort = true;
                         }
                         break;
                     case 4:
                         if (Main.TotalTooth < IngrediantNbr[i])
                         {
-                            craftOK = true;
+                            ingredientShort = true;
                         }
                         break;
                     default:
@@ -277,10 +277,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                 }
             }
 
-            // The check loop above sets craftOK when any ingredient is short, so despite its name
-            // craftOK true means the craft is refused. Both conditions are needed: a slot already
+            // The check loop above sets ingredientShort when any ingredient is short, and then the
+            // craft is refused. Both conditions are needed: a slot already
             // at 100 never consumes ingredients.
-            if (!craftOK & Main.slotPurcent[Main.contentWeapon - 1, activeSlot] < 100)
+            if (!ingredientShort & Main.slotPurcent[Main.contentWeapon - 1, activeSlot] < 100)
             {
                 for (int i = 0; i < IngrediantToUse.Count; i++)
                 {
@@ -512,10 +512,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
             FormulaTXT[i / 2].text = recepee[i];
             // Parse turns the ingredient name into its enum value. That value is used both as the
             // index for the ingredient texture and as the switch case in TryCraft (0..4).
-            int myText = (int)((DC.typeDropMob)System.Enum.Parse(typeof(DC.typeDropMob), recepee[i + 1]));
-            IngrediantToUse.Add(myText);
+            int ingredient = (int)((DC.typeDropMob)System.Enum.Parse(typeof(DC.typeDropMob), recepee[i + 1]));
+            IngrediantToUse.Add(ingredient);
             IngrediantNbr.Add(Main.IntParseFast(recepee[i]));
-            Formula[i / 2].GetComponent<RawImage>().texture = Ingrediants[myText];
+            Formula[i / 2].GetComponent<RawImage>().texture = Ingrediants[ingredient];
         }
     }
 
@@ -562,20 +562,20 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     public void CheckName()
     {
         GameObject item = FinalWeaponSlot.GetComponent<FinalWeaponSlot>().item;
-        string maeVeTXT = "";
-        string maeveTXT2 = "";
+        string superTXT = "";
+        string reinforcedTXT = "";
         string suffTXT = "";
         string typeTXT = "";
-        string quality = "";
+        string kindTXT = "";
         for (int i = 0; i < 3; i++)
         {
             if (Main.slot[Main.contentWeapon - 1, i] > 7 & Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
             {
-                maeVeTXT = Main.equipTXT[3] + " ";
+                superTXT = Main.equipTXT[3] + " ";
             }
             if ((Main.slot[Main.contentWeapon - 1, i] == 1 || Main.slot[Main.contentWeapon - 1, i] == 8) & Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
             {
-                maeveTXT2 = Main.equipTXT[4] + " ";
+                reinforcedTXT = Main.equipTXT[4] + " ";
             }
             if (((Main.slot[Main.contentWeapon - 1, i] > 1 & Main.slot[Main.contentWeapon - 1, i] < 5) || (Main.slot[Main.contentWeapon - 1, i] > 8 & Main.slot[Main.contentWeapon - 1, i] < 12)) & Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
             {
@@ -598,28 +598,28 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
         {
             case DC.equipType.Sword:
                 typeTXT = Main.swordTXT[(int)item.GetComponent<Equipment>().swordType];
-                quality = Main.equipTXT[0];
+                kindTXT = Main.equipTXT[0];
                 break;
             case DC.equipType.Mace:
                 typeTXT = Main.maceTXT[(int)item.GetComponent<Equipment>().maceType];
-                quality = Main.equipTXT[1];
+                kindTXT = Main.equipTXT[1];
                 break;
             case DC.equipType.Shield:
                 typeTXT = Main.shieldTXT[(int)item.GetComponent<Equipment>().shieldType];
-                quality = Main.equipTXT[2];
+                kindTXT = Main.equipTXT[2];
                 // Adjusts the adjective's grammatical gender for shields.
-                if (maeveTXT2 == "Renforcée ")
+                if (reinforcedTXT == "Renforcée ")
                 {
-                    maeveTXT2 = "Renforcé ";
+                    reinforcedTXT = "Renforcé ";
                 }
                 break;
         }
-        equipNameTXT.text = maeVeTXT + maeveTXT2 + suffTXT + typeTXT + " " + quality;
-        // For Language 2 the word order is reversed, with the quality before the type and the
+        equipNameTXT.text = superTXT + reinforcedTXT + suffTXT + typeTXT + " " + kindTXT;
+        // For Language 2 the word order is reversed, with the kind before the type and the
         // modifiers after it.
         if (Main.Language == 2)
         {
-            equipNameTXT.text = maeVeTXT + quality + " " + typeTXT + " " + suffTXT + maeveTXT2;
+            equipNameTXT.text = superTXT + kindTXT + " " + typeTXT + " " + suffTXT + reinforcedTXT;
         }
         // Names longer than 44 characters are drawn at 80% size so they fit.
         if (equipNameTXT.text.Length > 44)
