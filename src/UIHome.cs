@@ -161,20 +161,20 @@ public class UIHome : MonoBehaviour
         NoTxt.text = Main.mainTXT[5];
         EquipTxt.text = Main.mainTXT[7];
         
-        Sprite tempSprite;               
+        Sprite equipSprite;               
         
         if (Main.Language == 1)
         {
-            tempSprite = EquipUS;
+            equipSprite = EquipUS;
         }
         else
         {
-            tempSprite = EquipFR;
+            equipSprite = EquipFR;
         }
         
         for (int i = 0; i < 3; i++)
         {
-            EquipObject[i].GetComponent<Image>().sprite = tempSprite;
+            EquipObject[i].GetComponent<Image>().sprite = equipSprite;
         }
        
         textCash.text = "" + Main.TotalCash;
@@ -357,7 +357,7 @@ public class UIHome : MonoBehaviour
         }
         else
         {
-            int tempCont = Main.contentWeapon;
+            int previousWeapon = Main.contentWeapon;
             
             // contentWeapon stays 1-based over all six positions, e.g. item 2 in the second row
             // gives 5. Other code indexes with contentWeapon - 1.
@@ -366,7 +366,7 @@ public class UIHome : MonoBehaviour
             // From here numItem is the 0-based index within the row.
             numItem--;
 
-            if (Main.contentWeapon != tempCont || bigInfoShow == false)
+            if (Main.contentWeapon != previousWeapon || bigInfoShow == false)
             {
                 BigInfo.SetActive(true);
                 bigInfoShow = true;
@@ -376,80 +376,80 @@ public class UIHome : MonoBehaviour
                     DialogHolder.SetActive(true);
                 }
                 
-                string nameTXT1 = string.Empty;
-                string nameTXT2 = string.Empty;
-                string nameTXT3 = string.Empty;
+                string superTXT = string.Empty;
+                string reinforcedTXT = string.Empty;
+                string suffTXT = string.Empty;
                 
-                string nameTXT4 = string.Empty;
-                string nameTXT5 = string.Empty;                
+                string typeTXT = string.Empty;
+                string kindTXT = string.Empty;                
                 
                 // Builds name parts from completed runes only. Ids 8..14 are treated like 1..7,
-                // and any of them also adds equipTXT[3]. nameTXT3 is shared by several checks, so
+                // and any of them also adds equipTXT[3]. suffTXT is shared by several checks, so
                 // a later slot overwrites an earlier slot's word.
                 for (int i = 0; i < 3; i++)
                 {
                     if (Main.slot[Main.contentWeapon - 1, i] > 7 && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT1 = Main.equipTXT[3] + " ";
+                        superTXT = Main.equipTXT[3] + " ";
                     }
 
                     if ((Main.slot[Main.contentWeapon - 1, i] == 1 || Main.slot[Main.contentWeapon - 1, i] == 8) && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT2 = Main.equipTXT[4] + " ";
+                        reinforcedTXT = Main.equipTXT[4] + " ";
                     }
                     
                     if ((Main.slot[Main.contentWeapon - 1, i] > 1 && Main.slot[Main.contentWeapon - 1, i] < 5 || Main.slot[Main.contentWeapon - 1, i] > 8 && Main.slot[Main.contentWeapon - 1, i] < 12) && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT3 = Main.equipTXT[5] + " ";
+                        suffTXT = Main.equipTXT[5] + " ";
                     }
                     
                     if ((Main.slot[Main.contentWeapon - 1, i] == 5 || Main.slot[Main.contentWeapon - 1, i] == 12) && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT3 = Main.equipTXT[6] + " ";
+                        suffTXT = Main.equipTXT[6] + " ";
                     }
                     
                     if ((Main.slot[Main.contentWeapon - 1, i] == 6 || Main.slot[Main.contentWeapon - 1, i] == 13) && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT3 = Main.equipTXT[7] + " ";
+                        suffTXT = Main.equipTXT[7] + " ";
                     }
                     
                     if ((Main.slot[Main.contentWeapon - 1, i] == 7 || Main.slot[Main.contentWeapon - 1, i] == 14) && Main.slotPurcent[Main.contentWeapon - 1, i] == 100)
                     {
-                        nameTXT3 = Main.equipTXT[8] + " ";
+                        suffTXT = Main.equipTXT[8] + " ";
                     }
                 }
 
                 switch (Weapon[numItem].GetComponent<Equipment>().myType)
                 {
                     case DC.equipType.Sword :
-                        nameTXT4 = Main.swordTXT[(int)Weapon[numItem].GetComponent<Equipment>().swordType];
-                        nameTXT5 = Main.equipTXT[0];
+                        typeTXT = Main.swordTXT[(int)Weapon[numItem].GetComponent<Equipment>().swordType];
+                        kindTXT = Main.equipTXT[0];
                         break;
                 
                     case DC.equipType.Mace :
-                        nameTXT4 = Main.maceTXT[(int)Weapon[numItem].GetComponent<Equipment>().maceType];
-                        nameTXT5 = Main.equipTXT[1];
+                        typeTXT = Main.maceTXT[(int)Weapon[numItem].GetComponent<Equipment>().maceType];
+                        kindTXT = Main.equipTXT[1];
                         break;
                 
                     case DC.equipType.Shield :
-                        nameTXT4 = Main.shieldTXT[(int)Weapon[numItem].GetComponent<Equipment>().shieldType];
-                        nameTXT5 = Main.equipTXT[2];
+                        typeTXT = Main.shieldTXT[(int)Weapon[numItem].GetComponent<Equipment>().shieldType];
+                        kindTXT = Main.equipTXT[2];
                         
                         // For shields, this word switches to its other spelling. The check only
                         // fires when equipTXT[4], with its trailing space, is exactly this string.
-                        if (nameTXT2 == "Renforcée ")
+                        if (reinforcedTXT == "Renforcée ")
                         {
-                            nameTXT2 = "Renforcé ";
+                            reinforcedTXT = "Renforcé ";
                         }
                         break;
                 }
                 
-                BigWeaponName.text = nameTXT1 + nameTXT2 + nameTXT3 + nameTXT4 + " " + nameTXT5;
+                BigWeaponName.text = superTXT + reinforcedTXT + suffTXT + typeTXT + " " + kindTXT;
 
                 // Language 2 puts the parts in a different word order.
                 if (Main.Language == 2)
                 {
-                    BigWeaponName.text = nameTXT1 + nameTXT5 + " " + nameTXT4 + " " + nameTXT3 + nameTXT2;
+                    BigWeaponName.text = superTXT + kindTXT + " " + typeTXT + " " + suffTXT + reinforcedTXT;
                 }
                 
                 // Names over 44 characters get a TMP size tag so they fit. The tag itself is not
@@ -486,9 +486,9 @@ public class UIHome : MonoBehaviour
                             
                             // Slot value 0 means no rune, giving -1 here and blank text. Otherwise
                             // value v uses gem index v - 1.
-                            int tempRune = Main.slot[numItem + firstLine, i] - 1;
+                            int gemIndex = Main.slot[numItem + firstLine, i] - 1;
                             
-                            if (tempRune == -1)
+                            if (gemIndex == -1)
                             {
                                 PoweTxt[i].text = string.Empty;
                             }
@@ -496,7 +496,7 @@ public class UIHome : MonoBehaviour
                             {
                                 // Substring(0, 4) throws unless the gem's explanation has at least
                                 // 4 characters.
-                                PoweTxt[i].text = Main.gemName[tempRune] + " " + Main.gemExplain[tempRune].Substring(0, 4); 
+                                PoweTxt[i].text = Main.gemName[gemIndex] + " " + Main.gemExplain[gemIndex].Substring(0, 4); 
                             }
                             
                         }
@@ -632,25 +632,25 @@ public class UIHome : MonoBehaviour
             firstLine = 3;
         }
         
-        int tempIndexW = -1;
-        int tempIndexS = -1;
+        int weaponIndex = -1;
+        int shieldIndex = -1;
         
         int tempWeapon = 0;
         int tempShield = 0;
         
         for (int i = 0; i < 3; i++)
         {
-            if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == 3)
+            if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Shield)
             {
-                tempIndexS = i;
+                shieldIndex = i;
             }
-            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == 1)
+            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Sword)
             {
-                tempIndexW = i;
+                weaponIndex = i;
             }
-            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == 2)
+            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Mace)
             {
-                tempIndexW = i;
+                weaponIndex = i;
             }
         }
         
@@ -663,15 +663,15 @@ public class UIHome : MonoBehaviour
             MyShieldEffects2[i].SetActive(false);
         }
         
-        if (tempIndexW != -1)
+        if (weaponIndex != -1)
         {
             for (int i = 0; i < 3; i++)
             {
                 // Only completed runes give an effect. Ids 2..7 map to effect 0..5 and ids 9..14
                 // to the same slots, e.g. 11 lights effect 2. Ids 0, 1 and 8 light nothing.
-                if (Main.slotPurcent[tempIndexW + firstLine, i] == 100)
+                if (Main.slotPurcent[weaponIndex + firstLine, i] == 100)
                 {
-                    switch (Main.slot[tempIndexW + firstLine, i])
+                    switch (Main.slot[weaponIndex + firstLine, i])
                     {
                         case 2 :
                             MyWeaponEffects[0].SetActive(true);
@@ -739,13 +739,13 @@ public class UIHome : MonoBehaviour
             }
         }
         
-        if (tempIndexS != -1)
+        if (shieldIndex != -1)
         {
             for (int i = 0; i < 3; i++)
             {
-                if (Main.slotPurcent[tempIndexS + firstLine, i] == 100)
+                if (Main.slotPurcent[shieldIndex + firstLine, i] == 100)
                 {
-                    switch (Main.slot[tempIndexS + firstLine, i])
+                    switch (Main.slot[shieldIndex + firstLine, i])
                     {
                         case 2 :
                             MyShieldEffects[0].SetActive(true);
