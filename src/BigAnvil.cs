@@ -8,14 +8,14 @@ public class BigAnvil : MonoBehaviour
 
 	public static GameObject itemOnTheAnvil;
 
-	private Color it;
+	private Color restoreColor;
 
 	public void GiggleMe()
 	{
 		// Finishes any running "giggle" punch first, so relative offsets from rapid taps don't
 		// pile up.
 		DOTween.Complete("giggle", withCallbacks: false);
-		if ((bool)itemOnTheAnvil && Main.contentGem != 0)
+		if (itemOnTheAnvil && Main.contentGem != 0)
 		{
 			itemOnTheAnvil.GetComponent<RectTransform>().DOPunchAnchorPos(new Vector3(-20f, 20f, 0f), 0.5f, 10, 1f, snapping: true).SetId("giggle")
 				.SetRelative(isRelative: true);
@@ -36,8 +36,8 @@ public class BigAnvil : MonoBehaviour
 	{
 		if (itemOnTheAnvil != null)
 		{
-			it = Main.colorEquip[itemOnTheAnvil.GetComponent<Equipment>().equipColor];
-			itemOnTheAnvil.GetComponent<Image>().DOColor(it, 0.5f);
+			restoreColor = Main.colorEquip[itemOnTheAnvil.GetComponent<Equipment>().equipColor];
+			itemOnTheAnvil.GetComponent<Image>().DOColor(restoreColor, 0.5f);
 		}
 	}
 }

@@ -47,11 +47,11 @@ public class MiniSlot : MonoBehaviour {
         if (Main.slot[equipNum, mySlotNumber-1] != 0)
         {
             // Stored percent to fraction, e.g. 60 gives 0.6 fill.
-            float tempPurcent = (float)Main.slotPurcent[equipNum, mySlotNumber-1] / (float)100;
+            float fill = Main.slotPurcent[equipNum, mySlotNumber-1] / 100f;
             backImage.fillAmount = 1;
             completionSprite.sprite = GameData.runes[Main.slot[equipNum, mySlotNumber - 1]];
             backImage.sprite = GameData.runes[Main.slot[equipNum, mySlotNumber - 1]];
-            completionSprite.fillAmount = tempPurcent;
+            completionSprite.fillAmount = fill;
             MyText.text = Main.gemName[Main.slot[equipNum, mySlotNumber - 1] - 1];
         }
         else
