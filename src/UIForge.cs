@@ -173,29 +173,29 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     /// </summary>
     private void PlaceEquip()
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
 
         for (int i = 0; i < 3; i++)
         {
             Equip[i].SetActive(true);
-            if (Main.myEquipType[i + add] == 3)
+            if (Main.myEquipType[i + rowOffset] == 3)
             {
-                Equip[i].GetComponent<Image>().sprite = GameData.shields[Main.myEquipSubType[i + add]];
-                Equip[i].GetComponent<Equipment>().ConvertEquip(i + add);
+                Equip[i].GetComponent<Image>().sprite = GameData.shields[Main.myEquipSubType[i + rowOffset]];
+                Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
             }
-            else if (Main.myEquipType[i + add] == 1)
+            else if (Main.myEquipType[i + rowOffset] == 1)
             {
-                Equip[i].GetComponent<Image>().sprite = GameData.swords[Main.myEquipSubType[i + add]];
-                Equip[i].GetComponent<Equipment>().ConvertEquip(i + add);
+                Equip[i].GetComponent<Image>().sprite = GameData.swords[Main.myEquipSubType[i + rowOffset]];
+                Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
             }
-            else if (Main.myEquipType[i + add] == 2)
+            else if (Main.myEquipType[i + rowOffset] == 2)
             {
-                Equip[i].GetComponent<Image>().sprite = GameData.maces[Main.myEquipSubType[i + add]];
-                Equip[i].GetComponent<Equipment>().ConvertEquip(i + add);
+                Equip[i].GetComponent<Image>().sprite = GameData.maces[Main.myEquipSubType[i + rowOffset]];
+                Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
             }
             else
             {
@@ -207,10 +207,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     public void TryCraft()
     {
         bool ingredientShort = false;
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
 
         if (Main.contentWeapon == 0)
@@ -277,9 +277,9 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                 }
             }
 
-            // The check loop above sets ingredientShort when any ingredient is short, and then the
-            // craft is refused. Both conditions are needed: a slot already
-            // at 100 never consumes ingredients.
+            // The check loop above sets ingredientShort when any ingredient is short, and the craft
+            // is then refused. Both conditions are needed: a slot already at 100 never consumes
+            // ingredients.
             if (!ingredientShort & Main.slotPurcent[Main.contentWeapon - 1, activeSlot] < 100)
             {
                 for (int i = 0; i < IngrediantToUse.Count; i++)
@@ -434,10 +434,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     /// </summary>
     public void HasGemChanged()
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
 
         FillUp.GetComponent<FillUp>().FixedFill(Main.slotPurcent[Main.contentWeapon - 1, activeSlot]);
@@ -521,10 +521,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
 
     public void HasWeaponChanged()
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
         equipNameTXT.text = "";
         InfoInForge.SetActive(false);
@@ -532,9 +532,9 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
         if (item)
         {
             ImageDrag.SetActive(false);
-            // The dragged item's name holds its 1-based position within the visible row, and add
-            // shifts it to the second row.
-            Main.contentWeapon = Main.IntParseFast(item.name) + add;
+            // The dragged item's name holds its 1-based position within the visible row, and
+            // rowOffset shifts it to the second row.
+            Main.contentWeapon = Main.IntParseFast(item.name) + rowOffset;
             InfoInForge.SetActive(true);
             DurInForge.text = "" + Main.durability[Main.contentWeapon - 1];
             LevelInForge.text = "" + Main.level[Main.contentWeapon - 1];
@@ -630,10 +630,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
 
     public void refreshEquipInfo(int mySlot)
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
         if (Main.contentWeapon != 0)
         {
@@ -688,33 +688,33 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
 
     private void InitWeaponSlot()
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
         for (int i = 0; i < 3; i++)
         {
-            if (Main.myEquipType[i + add] != 0)
+            if (Main.myEquipType[i + rowOffset] != 0)
             {
                 // The info panel of the item that is on the anvil stays hidden.
-                if (Main.contentWeapon != i + 1 + add)
+                if (Main.contentWeapon != i + 1 + rowOffset)
                 {
                     InfoWeapon[i].SetActive(true);
                 }
-                InfoLevel[i].text = Main.mainTXT[17] + Main.level[i + add];
-                InfoDurability[i].text = "" + Main.durability[i + add];
+                InfoLevel[i].text = Main.mainTXT[17] + Main.level[i + rowOffset];
+                InfoDurability[i].text = "" + Main.durability[i + rowOffset];
                 for (int j = 0; j < 3; j++)
                 {
                     InfoMiniSlots[i, j].SetActive(false);
-                    if (Main.nbrslots[i + add] >= j + 1)
+                    if (Main.nbrslots[i + rowOffset] >= j + 1)
                     {
                         InfoMiniSlots[i, j].SetActive(true);
                         // runes is indexed by the gem id, so index 0 must be the empty-slot
                         // sprite.
-                        InfoMiniSlotsRune[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + add, j]];
-                        InfoMiniSlotsFond[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + add, j]];
-                        InfoMiniSlotsRune[i, j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + add, j] / 100f;
+                        InfoMiniSlotsRune[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
+                        InfoMiniSlotsFond[i, j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
+                        InfoMiniSlotsRune[i, j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + rowOffset, j] / 100f;
                     }
                 }
             }
@@ -731,10 +731,10 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     /// </summary>
     public void ChooseGem(int myChoice)
     {
-        int add = 0;
+        int rowOffset = 0;
         if (!firstRow)
         {
-            add = 3;
+            rowOffset = 3;
         }
         Main.contentGem = myChoice;
         Main.slot[Main.contentWeapon - 1, activeSlot] = myChoice;

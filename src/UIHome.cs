@@ -192,11 +192,11 @@ public class UIHome : MonoBehaviour
         
         // Offset into the six positions: 0 for the first row, 3 for the second. With the second
         // row shown, the middle item reads index 1 + 3 = 4.
-        int firstLine = 0;
+        int rowOffset = 0;
         
         if (firstRow == false)
         {
-            firstLine = 3;
+            rowOffset = 3;
         }        
         
         textDurWeapon.text = "" + Main.WeaponDurability;
@@ -236,21 +236,21 @@ public class UIHome : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            equipItem[i].GetComponent<Equipment>().ConvertEquip(i + firstLine);
+            equipItem[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
 
             for (int j = 0; j < 3; j++)
             {
                 equipTag[i,j].SetActive(false);
                 // Shows one tag per unlocked rune slot. With nbrslots 2, tags 0 and 1 show and tag
                 // 2 stays hidden.
-                if (Main.nbrslots[i + firstLine] > j)
+                if (Main.nbrslots[i + rowOffset] > j)
                 {
                     equipTag[i,j].SetActive(true);
                 }
             }
             
-            equipDurability[i].text = "" + Main.durability[i + firstLine];
-            equipLevel[i].text = "" + Main.level[i + firstLine];      
+            equipDurability[i].text = "" + Main.durability[i + rowOffset];
+            equipLevel[i].text = "" + Main.level[i + rowOffset];      
         }
         
         InitWeaponSlot();
@@ -279,16 +279,16 @@ public class UIHome : MonoBehaviour
     /// </summary>
     private void InitWeaponSlot()
     {
-        int firstLine = 0;
+        int rowOffset = 0;
         
         if (firstRow == false)
         {
-            firstLine = 3;
+            rowOffset = 3;
         }
                
         for (int i = 0; i < 3; i++)
         {
-            if (Main.equiped[i + firstLine] == true)
+            if (Main.equiped[i + rowOffset] == true)
             {
                 equipedTag[i].SetActive(true);
             }
@@ -297,27 +297,27 @@ public class UIHome : MonoBehaviour
                 equipedTag[i].SetActive(false);
             }
             
-            if (Main.myEquipType[i + firstLine] != 0)
+            if (Main.myEquipType[i + rowOffset] != 0)
             {
                 InfoWeapon[i].SetActive(true);
                 Weapon[i].SetActive(true);
                 
-                equipLevel[i].text = Main.mainTXT[17] + Main.level[i + firstLine];
-                equipDurability[i].text = "" + Main.durability[i + firstLine];
+                equipLevel[i].text = Main.mainTXT[17] + Main.level[i + rowOffset];
+                equipDurability[i].text = "" + Main.durability[i + rowOffset];
 
                 for (int j = 0; j < 3; j++)
                 {
                     equipTag[i,j].SetActive(false);
-                    if (Main.nbrslots[i + firstLine] >= j + 1)
+                    if (Main.nbrslots[i + rowOffset] >= j + 1)
                     {
                         equipTag[i,j].SetActive(true);
 
-                        InfoMiniSlotsRune[i,j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + firstLine, j]];
-                        InfoMiniSlotsFond[i,j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + firstLine, j]];
+                        InfoMiniSlotsRune[i,j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
+                        InfoMiniSlotsFond[i,j].GetComponent<Image>().sprite = GameData.runes[Main.slot[i + rowOffset, j]];
                         
                         // The rune fills with its progress. A slotPurcent of 50 gives fillAmount
                         // 0.5, and only 100 counts as complete elsewhere.
-                        InfoMiniSlotsRune[i,j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + firstLine, j] / 100f;
+                        InfoMiniSlotsRune[i,j].GetComponent<Image>().fillAmount = Main.slotPurcent[i + rowOffset, j] / 100f;
                     }
                     else
                     {
@@ -339,11 +339,11 @@ public class UIHome : MonoBehaviour
     /// </summary>
     public void ChooseEquipItem(int numItem)
     {
-        int firstLine = 0;
+        int rowOffset = 0;
         
         if (firstRow == false)
         {
-            firstLine = 3;
+            rowOffset = 3;
         }    
         
         AudioController.Play("MenuSelect");
@@ -361,7 +361,7 @@ public class UIHome : MonoBehaviour
             
             // contentWeapon stays 1-based over all six positions, e.g. item 2 in the second row
             // gives 5. Other code indexes with contentWeapon - 1.
-            Main.contentWeapon = numItem + firstLine;
+            Main.contentWeapon = numItem + rowOffset;
             
             // From here numItem is the 0-based index within the row.
             numItem--;
@@ -371,7 +371,7 @@ public class UIHome : MonoBehaviour
                 BigInfo.SetActive(true);
                 bigInfoShow = true;
                 
-                if (Main.equiped[numItem + firstLine] == false)
+                if (Main.equiped[numItem + rowOffset] == false)
                 {
                     DialogHolder.SetActive(true);
                 }
@@ -459,7 +459,7 @@ public class UIHome : MonoBehaviour
                     BigWeaponName.text = "<size=80%>" + BigWeaponName.text;
                 }
                 
-                if (Main.equiped[numItem + firstLine])
+                if (Main.equiped[numItem + rowOffset])
                 {
                     DialogHolder.SetActive(false);
                 }
@@ -468,25 +468,25 @@ public class UIHome : MonoBehaviour
                     DialogHolder.SetActive(true);
                 }
                 
-                if (Main.myEquipType[numItem + firstLine] != 0)
+                if (Main.myEquipType[numItem + rowOffset] != 0)
                 {
-                    BigWeaponLevel.text = Main.mainTXT[17] + Main.level[numItem + firstLine];
-                    BigWeaponDur.text = "Dur " + Main.durability[numItem + firstLine];
+                    BigWeaponLevel.text = Main.mainTXT[17] + Main.level[numItem + rowOffset];
+                    BigWeaponDur.text = "Dur " + Main.durability[numItem + rowOffset];
 
                     for (int i = 0; i < 3; i++)
                     {
-                        if (Main.nbrslots[numItem + firstLine] > i)
+                        if (Main.nbrslots[numItem + rowOffset] > i)
                         {
                             SlotScroll[i].SetActive(true);
                             
-                            BigMiniSlotsRune[i].GetComponent<Image>().sprite = GameData.runes[Main.slot[numItem + firstLine, i]];
-                            BigMiniSlotsFond[i].GetComponent<Image>().sprite = GameData.runes[Main.slot[numItem + firstLine, i]];
+                            BigMiniSlotsRune[i].GetComponent<Image>().sprite = GameData.runes[Main.slot[numItem + rowOffset, i]];
+                            BigMiniSlotsFond[i].GetComponent<Image>().sprite = GameData.runes[Main.slot[numItem + rowOffset, i]];
                             
-                            BigMiniSlotsRune[i].GetComponent<Image>().fillAmount = Main.slotPurcent[numItem + firstLine, i] / 100f;
+                            BigMiniSlotsRune[i].GetComponent<Image>().fillAmount = Main.slotPurcent[numItem + rowOffset, i] / 100f;
                             
                             // Slot value 0 means no rune, giving -1 here and blank text. Otherwise
                             // value v uses gem index v - 1.
-                            int gemIndex = Main.slot[numItem + firstLine, i] - 1;
+                            int gemIndex = Main.slot[numItem + rowOffset, i] - 1;
                             
                             if (gemIndex == -1)
                             {
@@ -562,11 +562,11 @@ public class UIHome : MonoBehaviour
     /// </summary>
     public void EquipMe(bool yes)
     {
-        int firstLine = 0;
+        int rowOffset = 0;
         
         if (firstRow == false)
         {
-            firstLine = 3;
+            rowOffset = 3;
         }
         
         if (yes)
@@ -625,11 +625,11 @@ public class UIHome : MonoBehaviour
     /// </summary>
     private void InitWeapEffect()
     {
-        int firstLine = 0;
+        int rowOffset = 0;
         
         if (firstRow == false)
         {
-            firstLine = 3;
+            rowOffset = 3;
         }
         
         int weaponIndex = -1;
@@ -640,15 +640,15 @@ public class UIHome : MonoBehaviour
         
         for (int i = 0; i < 3; i++)
         {
-            if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Shield)
+            if (Main.equiped[i + rowOffset] && Main.myEquipType[i + rowOffset] == (int)DC.equipType.Shield)
             {
                 shieldIndex = i;
             }
-            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Sword)
+            else if (Main.equiped[i + rowOffset] && Main.myEquipType[i + rowOffset] == (int)DC.equipType.Sword)
             {
                 weaponIndex = i;
             }
-            else if (Main.equiped[i + firstLine] && Main.myEquipType[i + firstLine] == (int)DC.equipType.Mace)
+            else if (Main.equiped[i + rowOffset] && Main.myEquipType[i + rowOffset] == (int)DC.equipType.Mace)
             {
                 weaponIndex = i;
             }
@@ -669,9 +669,9 @@ public class UIHome : MonoBehaviour
             {
                 // Only completed runes give an effect. Ids 2..7 map to effect 0..5 and ids 9..14
                 // to the same slots, e.g. 11 lights effect 2. Ids 0, 1 and 8 light nothing.
-                if (Main.slotPurcent[weaponIndex + firstLine, i] == 100)
+                if (Main.slotPurcent[weaponIndex + rowOffset, i] == 100)
                 {
-                    switch (Main.slot[weaponIndex + firstLine, i])
+                    switch (Main.slot[weaponIndex + rowOffset, i])
                     {
                         case 2 :
                             MyWeaponEffects[0].SetActive(true);
@@ -743,9 +743,9 @@ public class UIHome : MonoBehaviour
         {
             for (int i = 0; i < 3; i++)
             {
-                if (Main.slotPurcent[shieldIndex + firstLine, i] == 100)
+                if (Main.slotPurcent[shieldIndex + rowOffset, i] == 100)
                 {
-                    switch (Main.slot[shieldIndex + firstLine, i])
+                    switch (Main.slot[shieldIndex + rowOffset, i])
                     {
                         case 2 :
                             MyShieldEffects[0].SetActive(true);

@@ -468,28 +468,28 @@ public class UIShop : MonoBehaviour
 		Dialog.SetActive(value: true);
 		textVendor.text = Main.shopTXT[1] + Main.myEquipPriceShop[numItem] + "<size=150%><sprite=0><size=100%>?";
 		isBuying = true;
-		string subtypeName = string.Empty;
-		string kindName = string.Empty;
+		string typeTXT = string.Empty;
+		string kindTXT = string.Empty;
 		switch (Main.myEquipTypeShop[buyItem])
 		{
 		case 1:
-			subtypeName = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
-			kindName = Main.equipTXT[0];
+			typeTXT = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindTXT = Main.equipTXT[0];
 			break;
 		case 2:
-			subtypeName = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
-			kindName = Main.equipTXT[1];
+			typeTXT = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindTXT = Main.equipTXT[1];
 			break;
 		case 3:
-			subtypeName = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
-			kindName = Main.equipTXT[2];
+			typeTXT = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
+			kindTXT = Main.equipTXT[2];
 			break;
 		}
-		equipInfoText.text = subtypeName + " " + kindName;
+		equipInfoText.text = typeTXT + " " + kindTXT;
 		// Language 2 puts the kind before the subtype name.
 		if (Main.Language == 2)
 		{
-			equipInfoText.text = kindName + " " + subtypeName;
+			equipInfoText.text = kindTXT + " " + typeTXT;
 		}
 		// Text over 44 characters is shrunk to 80 percent to fit.
 		if (equipInfoText.text.Length > 44)
@@ -500,16 +500,16 @@ public class UIShop : MonoBehaviour
 
 	public void ChooseSellItem(int numItem)
 	{
-		// Buttons pass 1-3 within the visible row. sellItem stays row-relative and rowOffset adds the
-		// row offset, while numItem itself is shifted by 3 further down.
+		// Buttons pass 1-3 within the visible row. sellItem stays row-relative and rowOffset is
+		// added to it, while numItem itself is shifted by 3 further down.
 		numItem--;
 		sellItem = numItem;
 		AudioController.Play("MenuSelect");
-		string superPrefix = string.Empty;
-		string reinforcedPrefix = string.Empty;
-		string effectPrefix = string.Empty;
-		string subtypeName = string.Empty;
-		string kindName = string.Empty;
+		string superTXT = string.Empty;
+		string reinforcedTXT = string.Empty;
+		string suffTXT = string.Empty;
+		string typeTXT = string.Empty;
+		string kindTXT = string.Empty;
 		int rowOffset = 0;
 		if (!firstRow)
 		{
@@ -521,52 +521,52 @@ public class UIShop : MonoBehaviour
 		{
 			if (Main.slot[sellItem + rowOffset, i] > 7 && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				superPrefix = Main.equipTXT[3] + " ";
+				superTXT = Main.equipTXT[3] + " ";
 			}
 			if ((Main.slot[sellItem + rowOffset, i] == 1 || Main.slot[sellItem + rowOffset, i] == 8) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				reinforcedPrefix = Main.equipTXT[4] + " ";
+				reinforcedTXT = Main.equipTXT[4] + " ";
 			}
 			if (((Main.slot[sellItem + rowOffset, i] > 1 && Main.slot[sellItem + rowOffset, i] < 5) || (Main.slot[sellItem + rowOffset, i] > 8 && Main.slot[sellItem + rowOffset, i] < 12)) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				effectPrefix = Main.equipTXT[5] + " ";
+				suffTXT = Main.equipTXT[5] + " ";
 			}
 			if ((Main.slot[sellItem + rowOffset, i] == 5 || Main.slot[sellItem + rowOffset, i] == 12) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				effectPrefix = Main.equipTXT[6] + " ";
+				suffTXT = Main.equipTXT[6] + " ";
 			}
 			if ((Main.slot[sellItem + rowOffset, i] == 6 || Main.slot[sellItem + rowOffset, i] == 13) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				effectPrefix = Main.equipTXT[7] + " ";
+				suffTXT = Main.equipTXT[7] + " ";
 			}
 			if ((Main.slot[sellItem + rowOffset, i] == 7 || Main.slot[sellItem + rowOffset, i] == 14) && Main.slotPurcent[sellItem + rowOffset, i] == 100)
 			{
-				effectPrefix = Main.equipTXT[8] + " ";
+				suffTXT = Main.equipTXT[8] + " ";
 			}
 		}
 		switch (Main.myEquipType[sellItem + rowOffset])
 		{
 		case 1:
-			subtypeName = Main.swordTXT[Main.myEquipSubType[sellItem + rowOffset]];
-			kindName = Main.equipTXT[0];
+			typeTXT = Main.swordTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindTXT = Main.equipTXT[0];
 			break;
 		case 2:
-			subtypeName = Main.maceTXT[Main.myEquipSubType[sellItem + rowOffset]];
-			kindName = Main.equipTXT[1];
+			typeTXT = Main.maceTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindTXT = Main.equipTXT[1];
 			break;
 		case 3:
-			subtypeName = Main.shieldTXT[Main.myEquipSubType[sellItem + rowOffset]];
-			kindName = Main.equipTXT[2];
-			if (reinforcedPrefix == "Renforcée ")
+			typeTXT = Main.shieldTXT[Main.myEquipSubType[sellItem + rowOffset]];
+			kindTXT = Main.equipTXT[2];
+			if (reinforcedTXT == "Renforcée ")
 			{
-				reinforcedPrefix = "Renforcé ";
+				reinforcedTXT = "Renforcé ";
 			}
 			break;
 		}
-		equipInfoText.text = superPrefix + reinforcedPrefix + effectPrefix + subtypeName + " " + kindName;
+		equipInfoText.text = superTXT + reinforcedTXT + suffTXT + typeTXT + " " + kindTXT;
 		if (Main.Language == 2)
 		{
-			equipInfoText.text = superPrefix + kindName + " " + subtypeName + " " + effectPrefix + reinforcedPrefix;
+			equipInfoText.text = superTXT + kindTXT + " " + typeTXT + " " + suffTXT + reinforcedTXT;
 		}
 		if (equipInfoText.text.Length > 44)
 		{
@@ -780,22 +780,22 @@ public class UIShop : MonoBehaviour
 				// Shifts every later slot down one so owned gear stays packed from slot 0;
 				// equiped.Length serves as the slot count. The freed last slot is reset to empty,
 				// with level 1.
-				for (int num4 = sellItem + rowOffset; num4 < Main.equiped.Length - 1; num4++)
+				for (int gearSlot = sellItem + rowOffset; gearSlot < Main.equiped.Length - 1; gearSlot++)
 				{
-					Main.myEquipType[num4] = Main.myEquipType[num4 + 1];
-					Main.myEquipSubType[num4] = Main.myEquipSubType[num4 + 1];
-					Main.durability[num4] = Main.durability[num4 + 1];
-					Main.level[num4] = Main.level[num4 + 1];
-					Main.myEquipcolor[num4] = Main.myEquipcolor[num4 + 1];
-					Main.nbrslots[num4] = Main.nbrslots[num4 + 1];
-					Main.slot[num4, 0] = Main.slot[num4 + 1, 0];
-					Main.slot[num4, 1] = Main.slot[num4 + 1, 1];
-					Main.slot[num4, 2] = Main.slot[num4 + 1, 2];
-					Main.slotPurcent[num4, 0] = Main.slotPurcent[num4 + 1, 0];
-					Main.slotPurcent[num4, 1] = Main.slotPurcent[num4 + 1, 1];
-					Main.slotPurcent[num4, 2] = Main.slotPurcent[num4 + 1, 2];
-					Main.equiped[num4] = Main.equiped[num4 + 1];
-					Main.myEquipPrice[num4] = Main.myEquipPrice[num4 + 1];
+					Main.myEquipType[gearSlot] = Main.myEquipType[gearSlot + 1];
+					Main.myEquipSubType[gearSlot] = Main.myEquipSubType[gearSlot + 1];
+					Main.durability[gearSlot] = Main.durability[gearSlot + 1];
+					Main.level[gearSlot] = Main.level[gearSlot + 1];
+					Main.myEquipcolor[gearSlot] = Main.myEquipcolor[gearSlot + 1];
+					Main.nbrslots[gearSlot] = Main.nbrslots[gearSlot + 1];
+					Main.slot[gearSlot, 0] = Main.slot[gearSlot + 1, 0];
+					Main.slot[gearSlot, 1] = Main.slot[gearSlot + 1, 1];
+					Main.slot[gearSlot, 2] = Main.slot[gearSlot + 1, 2];
+					Main.slotPurcent[gearSlot, 0] = Main.slotPurcent[gearSlot + 1, 0];
+					Main.slotPurcent[gearSlot, 1] = Main.slotPurcent[gearSlot + 1, 1];
+					Main.slotPurcent[gearSlot, 2] = Main.slotPurcent[gearSlot + 1, 2];
+					Main.equiped[gearSlot] = Main.equiped[gearSlot + 1];
+					Main.myEquipPrice[gearSlot] = Main.myEquipPrice[gearSlot + 1];
 				}
 				Main.myEquipType[Main.equiped.Length - 1] = 0;
 				Main.myEquipSubType[Main.equiped.Length - 1] = 0;
