@@ -157,7 +157,7 @@ public class DCManager : MonoBehaviour
     public void ChangeIconWeapon()
     {
         player.showEquip();
-        Main.maceEquiped = player.myWeapon.activeSelf && Main.typeWeapon == 2;
+        Main.maceEquiped = player.myWeapon.activeSelf && Main.typeWeapon == (int)equipType.Mace;
         uiMain.RefreshPoints();
     }
 

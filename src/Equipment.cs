@@ -41,17 +41,16 @@ public class Equipment : MonoBehaviour {
         if (DCManager.Instance.myState == gameState.Forge)
         {
             // Type 0 marks an empty inventory slot, and its UI entry is hidden.
-            if (Main.myEquipType[numi] != 0)
+            if (Main.myEquipType[numi] != (int)equipType.None)
             {
                 myType = (equipType)Main.myEquipType[numi];
                 gameObject.GetComponent<UnityEngine.UI.Image>().color = Main.colorEquip[Main.myEquipcolor[numi]];
-                // Numeric codes 1 sword, 2 mace, 3 shield; they must stay in step with the
-                // equipType values used in the cast above.
+                // The saved subtype is read as a sword, mace or shield by the item's type.
                 switch (Main.myEquipType[numi])
                 {
-                    case 1: swordType = (sword)Main.myEquipSubType[numi]; break;
-                    case 2: maceType = (mace)Main.myEquipSubType[numi]; break;
-                    case 3: shieldType = (shield)Main.myEquipSubType[numi]; break;
+                    case (int)equipType.Sword: swordType = (sword)Main.myEquipSubType[numi]; break;
+                    case (int)equipType.Mace: maceType = (mace)Main.myEquipSubType[numi]; break;
+                    case (int)equipType.Shield: shieldType = (shield)Main.myEquipSubType[numi]; break;
                 }
                 durability = Main.durability[numi];
                 level = Main.level[numi];
@@ -82,9 +81,9 @@ public class Equipment : MonoBehaviour {
             gameObject.GetComponent<UnityEngine.UI.Image>().color = Main.colorEquip[Main.myEquipcolorShop[numi]];
             switch (Main.myEquipTypeShop[numi])
             {
-                case 1: swordType = (sword)Main.myEquipSubTypeShop[numi]; break;
-                case 2: maceType = (mace)Main.myEquipSubTypeShop[numi]; break;
-                case 3: shieldType = (shield)Main.myEquipSubTypeShop[numi]; break;
+                case (int)equipType.Sword: swordType = (sword)Main.myEquipSubTypeShop[numi]; break;
+                case (int)equipType.Mace: maceType = (mace)Main.myEquipSubTypeShop[numi]; break;
+                case (int)equipType.Shield: shieldType = (shield)Main.myEquipSubTypeShop[numi]; break;
             }
             durability = Main.durabilityShop[numi];
             level = Main.levelShop[numi];

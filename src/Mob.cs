@@ -214,11 +214,11 @@ public class Mob : Tile {
 				}
 				else{ //dmg
 						
-						// Base damage is 1, or 2 when typeWeapon is 1, halved when the weapon
-						// level is below the monster's level. A type 1 weapon at too low a level
-						// does 1; the default weapon in that case does 0.5.
+						// Base damage is 1, or 2 with a sword, halved when the weapon level is
+						// below the monster's level. A sword at too low a level does 1; a mace in
+						// that case does 0.5.
 						float wdmg = 1;
-						if(Main.typeWeapon == 1){
+						if(Main.typeWeapon == (int)DC.equipType.Sword){
 								wdmg = 2;
 						}
 						if(Main.levelWeapon<level){

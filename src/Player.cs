@@ -193,7 +193,7 @@ public class Player : MonoBehaviour {
 				myWeapon.GetComponent<SpriteRenderer>().sprite = GameData.swords[Main.myEquipSubType[c]];
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[c]];
 				Main.WeaponDurability = Main.durability[c];
-				Main.typeWeapon = 1;
+				Main.typeWeapon = (int)equipType.Sword;
 				Main.levelWeapon = Main.level[c];
 				
 				weaponNOT = false;
@@ -203,7 +203,7 @@ public class Player : MonoBehaviour {
 				myWeapon.GetComponent<SpriteRenderer>().sprite = GameData.maces[Main.myEquipSubType[c]];
 				myWeapon.GetComponent<SpriteRenderer>().color = Main.colorEquip[Main.myEquipcolor[c]];
 				Main.WeaponDurability = Main.durability[c];
-				Main.typeWeapon = 2;
+				Main.typeWeapon = (int)equipType.Mace;
 				Main.levelWeapon = Main.level[c];
 				
 				weaponNOT = false;

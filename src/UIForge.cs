@@ -182,17 +182,17 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
         for (int i = 0; i < 3; i++)
         {
             Equip[i].SetActive(true);
-            if (Main.myEquipType[i + rowOffset] == 3)
+            if (Main.myEquipType[i + rowOffset] == (int)DC.equipType.Shield)
             {
                 Equip[i].GetComponent<Image>().sprite = GameData.shields[Main.myEquipSubType[i + rowOffset]];
                 Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
             }
-            else if (Main.myEquipType[i + rowOffset] == 1)
+            else if (Main.myEquipType[i + rowOffset] == (int)DC.equipType.Sword)
             {
                 Equip[i].GetComponent<Image>().sprite = GameData.swords[Main.myEquipSubType[i + rowOffset]];
                 Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
             }
-            else if (Main.myEquipType[i + rowOffset] == 2)
+            else if (Main.myEquipType[i + rowOffset] == (int)DC.equipType.Mace)
             {
                 Equip[i].GetComponent<Image>().sprite = GameData.maces[Main.myEquipSubType[i + rowOffset]];
                 Equip[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
@@ -384,14 +384,14 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                     DurInForge.text = "" + Main.durability[Main.contentWeapon - 1];
                     // Types 1 and 2 are weapons and type 3 is a shield. The live durability copy
                     // is updated only when this item is the equipped one.
-                    if (Main.myEquipType[Main.contentWeapon - 1] == 1 || Main.myEquipType[Main.contentWeapon - 1] == 2)
+                    if (Main.myEquipType[Main.contentWeapon - 1] == (int)DC.equipType.Sword || Main.myEquipType[Main.contentWeapon - 1] == (int)DC.equipType.Mace)
                     {
                         if (Main.equiped[Main.contentWeapon - 1])
                         {
                             Main.WeaponDurability = Main.durability[Main.contentWeapon - 1];
                         }
                     }
-                    else if (Main.myEquipType[Main.contentWeapon - 1] == 3)
+                    else if (Main.myEquipType[Main.contentWeapon - 1] == (int)DC.equipType.Shield)
                     {
                         if (Main.equiped[Main.contentWeapon - 1])
                         {
@@ -695,7 +695,7 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
         }
         for (int i = 0; i < 3; i++)
         {
-            if (Main.myEquipType[i + rowOffset] != 0)
+            if (Main.myEquipType[i + rowOffset] != (int)DC.equipType.None)
             {
                 // The info panel of the item that is on the anvil stays hidden.
                 if (Main.contentWeapon != i + 1 + rowOffset)

@@ -297,7 +297,7 @@ public class UIHome : MonoBehaviour
                 equipedTag[i].SetActive(false);
             }
             
-            if (Main.myEquipType[i + rowOffset] != 0)
+            if (Main.myEquipType[i + rowOffset] != (int)DC.equipType.None)
             {
                 InfoWeapon[i].SetActive(true);
                 Weapon[i].SetActive(true);
@@ -468,7 +468,7 @@ public class UIHome : MonoBehaviour
                     DialogHolder.SetActive(true);
                 }
                 
-                if (Main.myEquipType[numItem + rowOffset] != 0)
+                if (Main.myEquipType[numItem + rowOffset] != (int)DC.equipType.None)
                 {
                     BigWeaponLevel.text = Main.mainTXT[17] + Main.level[numItem + rowOffset];
                     BigWeaponDur.text = "Dur " + Main.durability[numItem + rowOffset];
@@ -572,11 +572,11 @@ public class UIHome : MonoBehaviour
         if (yes)
         {            
             // Unequip every other weapon first so the new one is the only weapon marked equipped.
-            if (Main.myEquipType[Main.contentWeapon - 1] == 1 || Main.myEquipType[Main.contentWeapon - 1] == 2)
+            if (Main.myEquipType[Main.contentWeapon - 1] == (int)DC.equipType.Sword || Main.myEquipType[Main.contentWeapon - 1] == (int)DC.equipType.Mace)
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    if (Main.equiped[i] && (Main.myEquipType[i] == 1 || Main.myEquipType[i] == 2))
+                    if (Main.equiped[i] && (Main.myEquipType[i] == (int)DC.equipType.Sword || Main.myEquipType[i] == (int)DC.equipType.Mace))
                     {
                         Main.equiped[i] = false;
                     }
@@ -597,7 +597,7 @@ public class UIHome : MonoBehaviour
                 
                 for (int i = 0; i < 6; i++)
                 {
-                    if (Main.equiped[i] && Main.myEquipType[i] == 3)
+                    if (Main.equiped[i] && Main.myEquipType[i] == (int)DC.equipType.Shield)
                     {                        
                         Main.equiped[i] = false;
                     }

@@ -224,19 +224,19 @@ public class UIShop : MonoBehaviour
 		CashTxt.text = string.Empty + Main.TotalCash;
 		sales.text = Main.shopTXT[7];
 		// When none of the six slots holds gear and the player can't afford offer 0, that offer
-		// becomes type 1 priced at exactly the cash left, so a new player can always buy one. This
+		// becomes a sword priced at exactly the cash left, so a new player can always buy one. This
 		// runs before CalcShopItems, so a restock in the same call replaces it.
 		bool noGear = true;
 		for (int i = 0; i < 6; i++)
 		{
-			if (Main.myEquipType[i] != 0)
+			if (Main.myEquipType[i] != (int)DC.equipType.None)
 			{
 				noGear = false;
 			}
 		}
 		if (noGear && Main.TotalCash < Main.myEquipPriceShop[0])
 		{
-			Main.myEquipTypeShop[0] = 1;
+			Main.myEquipTypeShop[0] = (int)DC.equipType.Sword;
 			Main.myEquipPriceShop[0] = Main.TotalCash;
 		}
 		if (restock)
@@ -308,7 +308,7 @@ public class UIShop : MonoBehaviour
 		for (int i = 0; i < 8; i++)
 		{
 			Main.myEquipTypeShop[i] = UnityEngine.Random.Range(1, 4);
-			if (Main.myEquipTypeShop[i] == 3)
+			if (Main.myEquipTypeShop[i] == (int)DC.equipType.Shield)
 			{
 				hasShield = true;
 			}
@@ -341,7 +341,7 @@ public class UIShop : MonoBehaviour
 			}
 			// Shields keep a fifth of the durability, but the price was already set from the full
 			// value.
-			if (Main.myEquipTypeShop[i] == 3)
+			if (Main.myEquipTypeShop[i] == (int)DC.equipType.Shield)
 			{
 				Main.durabilityShop[i] /= 5;
 			}
@@ -352,7 +352,7 @@ public class UIShop : MonoBehaviour
 			// holds at least one shield. Its price and slot count stay as rolled.
 			if (i == 7 && !hasShield)
 			{
-				Main.myEquipTypeShop[i] = 3;
+				Main.myEquipTypeShop[i] = (int)DC.equipType.Shield;
 				Main.durabilityShop[i] /= 5;
 			}
 		}
@@ -397,7 +397,7 @@ public class UIShop : MonoBehaviour
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			if (Main.myEquipType[i + rowOffset] != 0)
+			if (Main.myEquipType[i + rowOffset] != (int)DC.equipType.None)
 			{
 				InfoWeapon[i].SetActive(value: true);
 				Weapon[i].SetActive(value: true);
@@ -472,15 +472,15 @@ public class UIShop : MonoBehaviour
 		string kindTXT = string.Empty;
 		switch (Main.myEquipTypeShop[buyItem])
 		{
-		case 1:
+		case (int)DC.equipType.Sword:
 			typeTXT = Main.swordTXT[Main.myEquipSubTypeShop[buyItem]];
 			kindTXT = Main.equipTXT[0];
 			break;
-		case 2:
+		case (int)DC.equipType.Mace:
 			typeTXT = Main.maceTXT[Main.myEquipSubTypeShop[buyItem]];
 			kindTXT = Main.equipTXT[1];
 			break;
-		case 3:
+		case (int)DC.equipType.Shield:
 			typeTXT = Main.shieldTXT[Main.myEquipSubTypeShop[buyItem]];
 			kindTXT = Main.equipTXT[2];
 			break;
@@ -546,15 +546,15 @@ public class UIShop : MonoBehaviour
 		}
 		switch (Main.myEquipType[sellItem + rowOffset])
 		{
-		case 1:
+		case (int)DC.equipType.Sword:
 			typeTXT = Main.swordTXT[Main.myEquipSubType[sellItem + rowOffset]];
 			kindTXT = Main.equipTXT[0];
 			break;
-		case 2:
+		case (int)DC.equipType.Mace:
 			typeTXT = Main.maceTXT[Main.myEquipSubType[sellItem + rowOffset]];
 			kindTXT = Main.equipTXT[1];
 			break;
-		case 3:
+		case (int)DC.equipType.Shield:
 			typeTXT = Main.shieldTXT[Main.myEquipSubType[sellItem + rowOffset]];
 			kindTXT = Main.equipTXT[2];
 			if (reinforcedTXT == "Renforcée ")
@@ -583,7 +583,7 @@ public class UIShop : MonoBehaviour
 			DCManager.Instance.myState = DC.gameState.Upgrade;
 			DCManager.Instance.initUI();
 		}
-		else if (Main.myEquipType[numItem] != 0)
+		else if (Main.myEquipType[numItem] != (int)DC.equipType.None)
 		{
 			Dialog.SetActive(value: true);
 			textVendor.text = Main.shopTXT[2] + Main.myEquipPrice[numItem] + "<size=150%><sprite=0><size=100%>?";
@@ -622,7 +622,7 @@ public class UIShop : MonoBehaviour
 				// Scans downward and keeps the last hit, so the lowest empty slot wins.
 				for (int gearSlot = buySlotCount - 1; gearSlot >= 0; gearSlot--)
 				{
-					if (Main.myEquipType[gearSlot] == 0)
+					if (Main.myEquipType[gearSlot] == (int)DC.equipType.None)
 					{
 						hasEmptySlot = true;
 						freeSlot = gearSlot;
@@ -655,12 +655,12 @@ public class UIShop : MonoBehaviour
 						Main.equiped[freeSlot] = false;
 						// Auto-equips the purchase only when nothing of its kind is equipped yet
 						// (types 1-2 count as weapons, type 3 as a shield).
-						if (Main.myEquipType[freeSlot] == 1 || Main.myEquipType[freeSlot] == 2)
+						if (Main.myEquipType[freeSlot] == (int)DC.equipType.Sword || Main.myEquipType[freeSlot] == (int)DC.equipType.Mace)
 						{
 							bool noWeaponEquipped = true;
 							for (int i = 0; i < 6; i++)
 							{
-								if (Main.equiped[i] && (Main.myEquipType[i] == 1 || Main.myEquipType[i] == 2))
+								if (Main.equiped[i] && (Main.myEquipType[i] == (int)DC.equipType.Sword || Main.myEquipType[i] == (int)DC.equipType.Mace))
 								{
 									noWeaponEquipped = false;
 								}
@@ -678,7 +678,7 @@ public class UIShop : MonoBehaviour
 							bool noShieldEquipped = true;
 							for (int j = 0; j < 6; j++)
 							{
-								if (Main.equiped[j] && Main.myEquipType[j] == 3)
+								if (Main.equiped[j] && Main.myEquipType[j] == (int)DC.equipType.Shield)
 								{
 									noShieldEquipped = false;
 								}
@@ -722,17 +722,17 @@ public class UIShop : MonoBehaviour
 				CashTxt.text = string.Empty + Main.TotalCash;
 				Dialog.SetActive(value: false);
 				textVendor.text = Main.shopTXT[3];
-				if (Main.equiped[sellItem + rowOffset] && (Main.myEquipType[sellItem + rowOffset] == 1 || Main.myEquipType[sellItem + rowOffset] == 2))
+				if (Main.equiped[sellItem + rowOffset] && (Main.myEquipType[sellItem + rowOffset] == (int)DC.equipType.Sword || Main.myEquipType[sellItem + rowOffset] == (int)DC.equipType.Mace))
 				{
 					Main.WeaponDurability = 0;
 					Main.equiped[sellItem + rowOffset] = false;
-					Main.myEquipType[sellItem + rowOffset] = 0;
+					Main.myEquipType[sellItem + rowOffset] = (int)DC.equipType.None;
 				}
-				if (Main.equiped[sellItem + rowOffset] && Main.myEquipType[sellItem + rowOffset] == 3)
+				if (Main.equiped[sellItem + rowOffset] && Main.myEquipType[sellItem + rowOffset] == (int)DC.equipType.Shield)
 				{
 					Main.ShieldDurability = 0;
 					Main.equiped[sellItem + rowOffset] = false;
-					Main.myEquipType[sellItem + rowOffset] = 0;
+					Main.myEquipType[sellItem + rowOffset] = (int)DC.equipType.None;
 				}
 				// If no weapon stays equipped, the first owned unequipped weapon is marked equipped
 				// and WeaponDurability is taken from it; shields get the same pass only in this
@@ -740,7 +740,7 @@ public class UIShop : MonoBehaviour
 				bool noneEquipped = true;
 				for (int k = 0; k < 6; k++)
 				{
-					if (Main.equiped[k] && (Main.myEquipType[k] == 1 || Main.myEquipType[k] == 2))
+					if (Main.equiped[k] && (Main.myEquipType[k] == (int)DC.equipType.Sword || Main.myEquipType[k] == (int)DC.equipType.Mace))
 					{
 						noneEquipped = false;
 					}
@@ -749,7 +749,7 @@ public class UIShop : MonoBehaviour
 				{
 					for (int l = 0; l < 6; l++)
 					{
-						if (!Main.equiped[l] && (Main.myEquipType[l] == 1 || Main.myEquipType[l] == 2))
+						if (!Main.equiped[l] && (Main.myEquipType[l] == (int)DC.equipType.Sword || Main.myEquipType[l] == (int)DC.equipType.Mace))
 						{
 							Main.equiped[l] = true;
 							Main.WeaponDurability = Main.durability[l];
@@ -759,7 +759,7 @@ public class UIShop : MonoBehaviour
 					noneEquipped = true;
 					for (int m = 0; m < 6; m++)
 					{
-						if (Main.equiped[m] && Main.myEquipType[m] == 3)
+						if (Main.equiped[m] && Main.myEquipType[m] == (int)DC.equipType.Shield)
 						{
 							noneEquipped = false;
 						}
@@ -768,7 +768,7 @@ public class UIShop : MonoBehaviour
 					{
 						for (int n = 0; n < 6; n++)
 						{
-							if (!Main.equiped[n] && Main.myEquipType[n] == 3)
+							if (!Main.equiped[n] && Main.myEquipType[n] == (int)DC.equipType.Shield)
 							{
 								Main.equiped[n] = true;
 								Main.ShieldDurability = Main.durability[n];
@@ -797,7 +797,7 @@ public class UIShop : MonoBehaviour
 					Main.equiped[gearSlot] = Main.equiped[gearSlot + 1];
 					Main.myEquipPrice[gearSlot] = Main.myEquipPrice[gearSlot + 1];
 				}
-				Main.myEquipType[Main.equiped.Length - 1] = 0;
+				Main.myEquipType[Main.equiped.Length - 1] = (int)DC.equipType.None;
 				Main.myEquipSubType[Main.equiped.Length - 1] = 0;
 				Main.durability[Main.equiped.Length - 1] = 0;
 				Main.level[Main.equiped.Length - 1] = 1;
