@@ -242,31 +242,31 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
             {
                 switch (IngrediantToUse[i])
                 {
-                    case 0:
+                    case (int)DC.typeDropMob.Blood:
                         if (Main.TotalBlood < IngrediantNbr[i])
                         {
                             ingredientShort = true;
                         }
                         break;
-                    case 1:
+                    case (int)DC.typeDropMob.Mercury:
                         if (Main.TotalMercury < IngrediantNbr[i])
                         {
                             ingredientShort = true;
                         }
                         break;
-                    case 2:
+                    case (int)DC.typeDropMob.Ectoplasm:
                         if (Main.TotalEctoplasm < IngrediantNbr[i])
                         {
                             ingredientShort = true;
                         }
                         break;
-                    case 3:
+                    case (int)DC.typeDropMob.Sulfur:
                         if (Main.TotalSulfur < IngrediantNbr[i])
                         {
                             ingredientShort = true;
                         }
                         break;
-                    case 4:
+                    case (int)DC.typeDropMob.Tooth:
                         if (Main.TotalTooth < IngrediantNbr[i])
                         {
                             ingredientShort = true;
@@ -286,27 +286,27 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
                 {
                     switch (IngrediantToUse[i])
                     {
-                        case 0:
+                        case (int)DC.typeDropMob.Blood:
                             Main.TotalBlood -= IngrediantNbr[i];
                             IngrediantsTXT[0].GetComponent<TextMeshProUGUI>().text = "" + Main.TotalBlood;
                             IngrediantsTXT[0].GetComponent<GiggleRecT>().Bounce();
                             break;
-                        case 1:
+                        case (int)DC.typeDropMob.Mercury:
                             Main.TotalMercury -= IngrediantNbr[i];
                             IngrediantsTXT[1].GetComponent<TextMeshProUGUI>().text = "" + Main.TotalMercury;
                             IngrediantsTXT[1].GetComponent<GiggleRecT>().Bounce();
                             break;
-                        case 2:
+                        case (int)DC.typeDropMob.Ectoplasm:
                             Main.TotalEctoplasm -= IngrediantNbr[i];
                             IngrediantsTXT[2].GetComponent<TextMeshProUGUI>().text = "" + Main.TotalEctoplasm;
                             IngrediantsTXT[2].GetComponent<GiggleRecT>().Bounce();
                             break;
-                        case 3:
+                        case (int)DC.typeDropMob.Sulfur:
                             Main.TotalSulfur -= IngrediantNbr[i];
                             IngrediantsTXT[3].GetComponent<TextMeshProUGUI>().text = "" + Main.TotalSulfur;
                             IngrediantsTXT[3].GetComponent<GiggleRecT>().Bounce();
                             break;
-                        case 4:
+                        case (int)DC.typeDropMob.Tooth:
                             Main.TotalTooth -= IngrediantNbr[i];
                             IngrediantsTXT[4].GetComponent<TextMeshProUGUI>().text = "" + Main.TotalTooth;
                             IngrediantsTXT[4].GetComponent<GiggleRecT>().Bounce();
