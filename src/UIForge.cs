@@ -207,11 +207,6 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     public void TryCraft()
     {
         bool ingredientShort = false;
-        int rowOffset = 0;
-        if (!firstRow)
-        {
-            rowOffset = 3;
-        }
 
         if (Main.contentWeapon == 0)
         {
@@ -434,12 +429,6 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     /// </summary>
     public void HasGemChanged()
     {
-        int rowOffset = 0;
-        if (!firstRow)
-        {
-            rowOffset = 3;
-        }
-
         FillUp.GetComponent<FillUp>().FixedFill(Main.slotPurcent[Main.contentWeapon - 1, activeSlot]);
         for (int i = 0; i < 3; i++)
         {
@@ -630,11 +619,6 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
 
     public void refreshEquipInfo(int mySlot)
     {
-        int rowOffset = 0;
-        if (!firstRow)
-        {
-            rowOffset = 3;
-        }
         if (Main.contentWeapon != 0)
         {
             int myWeapon = Main.contentWeapon - 1;
@@ -731,11 +715,6 @@ public class UIForge : MonoBehaviour, IHaveChangedWeapon
     /// </summary>
     public void ChooseGem(int myChoice)
     {
-        int rowOffset = 0;
-        if (!firstRow)
-        {
-            rowOffset = 3;
-        }
         Main.contentGem = myChoice;
         Main.slot[Main.contentWeapon - 1, activeSlot] = myChoice;
         resetgem = false;

@@ -562,13 +562,6 @@ public class UIHome : MonoBehaviour
     /// </summary>
     public void EquipMe(bool yes)
     {
-        int rowOffset = 0;
-        
-        if (firstRow == false)
-        {
-            rowOffset = 3;
-        }
-        
         if (yes)
         {            
             // Unequip every other weapon first so the new one is the only weapon marked equipped.

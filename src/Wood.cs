@@ -37,7 +37,7 @@ public class Wood : Tile
         {
             GameObject blast = Instantiate(GameData.particuleFX[1], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Boom");
-            int x, y, n;
+            int x, y;
             x = locX - 1;
             y = locY - 1;
             // The Explode flags are set before any neighbour gets GoExplode.
@@ -107,7 +107,7 @@ public class Wood : Tile
             GameObject frost = Instantiate(GameData.particuleFX[19], transform.position, transform.rotation) as GameObject;
             AudioController.Play("Ice");
 
-            int x, y, n;
+            int x, y;
             x = locX - 1;
             y = locY - 1;
             // IceExplode is true only while the neighbours are broken and is cleared right after
@@ -168,7 +168,7 @@ public class Wood : Tile
         else if (r < myManager.powerLight)
         {
             AudioController.Play("Volt");
-            int x, y, n;
+            int x, y;
             x = locX - 1;
             y = locY - 1;
             // The bolt effect is lifted 154 units above the cell below this one; the last row has
