@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class AutoGiggle : MonoBehaviour
 {
-    public AutoGiggle()
-    {
-    }
-
     private void repeatGigle()
     {
         base.gameObject.transform.DOPunchPosition(new Vector3(-5f, 5f, 0f), 0.5f, 10, 1f, true).SetRelative<Tweener>(true);

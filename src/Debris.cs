@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Debris : MonoBehaviour
 {
-    public Debris()
-    {
-    }
-
     private void Start()
     {
         Vector3 pushAngles = new Vector3(0f, 0f, Random.Range(0, 360));

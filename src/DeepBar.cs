@@ -9,10 +9,6 @@ public class DeepBar : MonoBehaviour
     [SerializeField]
     private TextMeshPro levelTxt;
 
-    public DeepBar()
-    {
-    }
-
     public void UpdateDeep(int deep)
     {
         this.deepnessTxt.text = deep + " m";

@@ -4,10 +4,6 @@ public class DetectGround : MonoBehaviour
 {
     public Player myPlayer;
 
-    public DetectGround()
-    {
-    }
-
     /// <summary>
     /// Reached by name through SendMessage; renaming breaks the relay to ApplyLocX.
     /// </summary>

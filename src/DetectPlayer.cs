@@ -4,10 +4,6 @@ public class DetectPlayer : MonoBehaviour
 {
     public Tile myTile;
 
-    public DetectPlayer()
-    {
-    }
-
     private void OnTriggerEnter2D(Collider2D coll)
     {
         // Only objects tagged TileCollider receive this tile's coordinates, sent by name as

@@ -21,10 +21,6 @@ public class DragWHandler : MonoBehaviour, IBeginDragHandler, IEventSystemHandle
 
     public bool foundTarget;
 
-    public DragWHandler()
-    {
-    }
-
     /// <summary>
     /// Finds panels by name, so BasePanel and PanelForgeWeapon must exist at Awake; the first
     /// parent is kept as the home slot.

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class EjectMe : MonoBehaviour
 {
-    public EjectMe()
-    {
-    }
-
     /// <summary>
     /// Reactivates the object and flings it with a random velocity; OffMe hides it again 3 seconds
     /// later.

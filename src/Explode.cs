@@ -4,10 +4,6 @@ public class Explode : MonoBehaviour
 {
     public float destroyTime = 0.2f;
 
-    public Explode()
-    {
-    }
-
     private void Start()
     {
         // Destroys this object destroyTime seconds after spawning, 0.2 by default.

@@ -5,10 +5,6 @@ public class ExplodeIce : MonoBehaviour
 {
     public float destroyTime = 0.6f;
 
-    public ExplodeIce()
-    {
-    }
-
     private void ShowDebris()
     {
         UnityEngine.Object.Instantiate(GameData.particuleFX[19], base.transform.position, Quaternion.identity);

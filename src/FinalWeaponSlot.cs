@@ -3,10 +3,6 @@ using UnityEngine.EventSystems;
 
 public class FinalWeaponSlot : MonoBehaviour, IEventSystemHandler, IDropHandler
 {
-    public FinalWeaponSlot()
-    {
-    }
-
     /// <summary>
     /// The first child, if there is one, is the weapon now on the anvil.
     /// </summary>

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class Giggle : MonoBehaviour
 {
-    public Giggle()
-    {
-    }
-
     public void Bounce(int kil)
     {
         // Completes every tween with the id giggle, on any object, so repeated punches don't

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class GiggleRecT : MonoBehaviour
 {
-    public GiggleRecT()
-    {
-    }
-
     public void Bounce()
     {
         // Completes any running giggle2 punch first so offsets don't accumulate.

@@ -5,10 +5,6 @@ public class MoveDoubleArrow : MonoBehaviour
 {
     private Transform[] myPath = new Transform[3];
 
-    public MoveDoubleArrow()
-    {
-    }
-
     public void Start()
     {
         this.StartMove();

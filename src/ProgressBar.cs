@@ -27,10 +27,6 @@ public class ProgressBar : MonoBehaviour
 
     private float MAX;
 
-    public ProgressBar()
-    {
-    }
-
     /// <summary>
     /// Snaps the bar to MAX without animating. Only a full bar (exactly 1) plays the level-up sound
     /// and shows StarDrop.

@@ -5,10 +5,6 @@ public class ReSkinAnimation : MonoBehaviour
 {
     public SpriteRenderer[] mySprites;
 
-    public ReSkinAnimation()
-    {
-    }
-
     public void ReSkin(string spriteSheetName)
     {
         Sprite[] spriteArray = Resources.LoadAll<Sprite>("SpriteR/Characters/" + spriteSheetName);

@@ -4,10 +4,6 @@ public class ReporterGUI : MonoBehaviour
 {
     private Reporter reporter;
 
-    public ReporterGUI()
-    {
-    }
-
     /// <summary>
     /// Requires a Reporter on the same GameObject; OnGUI only forwards drawing to it.
     /// </summary>

@@ -4,10 +4,6 @@ public class Rotate : MonoBehaviour
 {
     private Vector3 angle;
 
-    public Rotate()
-    {
-    }
-
     private void Start()
     {
         this.angle = base.transform.eulerAngles;

@@ -11,10 +11,6 @@ public class ScrollTiles : MonoBehaviour
 
     private Tween myTween;
 
-    public ScrollTiles()
-    {
-    }
-
     public void InitScroll()
     {
         this.currentBase = new Vector3(540f, 960f, -10f);

@@ -11,10 +11,6 @@ public class SelectChar : MonoBehaviour
     [SerializeField]
     private GameObject Selected;
 
-    public SelectChar()
-    {
-    }
-
     /// <summary>
     /// OnMouseDown needs a collider on this object; the manager gets this character's number.
     /// </summary>

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class ShakeCam : MonoBehaviour
 {
-    public ShakeCam()
-    {
-    }
-
     public void ShakeMe(int force)
     {
         DOTween.Complete("Shake", false);

@@ -5,10 +5,6 @@ public class ShowMobICons : MonoBehaviour
     [SerializeField]
     private GameObject[] Blasons = new GameObject[5];
 
-    public ShowMobICons()
-    {
-    }
-
     public void Refresh()
     {
         // Icon i shows only when statKillMob[i] is nonzero; only the first five entries are

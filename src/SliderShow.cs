@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class SliderShow : MonoBehaviour
 {
-    public SliderShow()
-    {
-    }
-
     private void Start()
     {
         // Shares the giggle id, so Giggle.Bounce also completes this tween.

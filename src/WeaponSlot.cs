@@ -5,10 +5,6 @@ public class WeaponSlot : MonoBehaviour, IEventSystemHandler, IDropHandler
 {
     public string myWeapon;
 
-    public WeaponSlot()
-    {
-    }
-
     public GameObject item
     {
         get
