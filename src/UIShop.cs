@@ -365,22 +365,19 @@ public class UIShop : MonoBehaviour
 		// parses onto today's date, so a later hour lies in the future, and the negative span
 		// forces a restock. A zero price on offer 0 means no stock has been rolled yet.
 		DateTime lastRestock = DateTime.Parse(Main.lastRestockShop, cultureInfoObject);
-		string text = string.Empty;
 		double totalMinutes = (DateTime.Now - lastRestock).TotalMinutes;
 		if (totalMinutes > 60.0 || totalMinutes < 0.0 || Main.myEquipPriceShop[0] == 0)
 		{
 			restock = true;
 			Main.lastRestockShop = DateTime.Now.ToString("o");
 			Save.PlayerPrefs();
-			text = Main.shopTXT[8] + "60 min";
-			textRestock.text = text;
+			textRestock.text = Main.shopTXT[8] + "60 min";
 		}
 		else
 		{
 			restock = false;
 			// Minutes left are truncated: after 12.7 minutes this shows 48.
-			text = Main.shopTXT[8] + (60 - (int)totalMinutes) + " min";
-			textRestock.text = text;
+			textRestock.text = Main.shopTXT[8] + (60 - (int)totalMinutes) + " min";
 		}
 	}
 
