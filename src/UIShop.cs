@@ -221,7 +221,7 @@ public class UIShop : MonoBehaviour
 		}
 		myUnlock.SetActive(value: false);
 		CheckRestock();
-		CashTxt.text = string.Empty + Main.TotalCash;
+		CashTxt.text = "" + Main.TotalCash;
 		sales.text = Main.shopTXT[7];
 		// When none of the six slots holds gear and the player can't afford offer 0, that offer
 		// becomes a sword priced at exactly the cash left, so a new player can always buy one. This
@@ -265,9 +265,9 @@ public class UIShop : MonoBehaviour
 					shopTag[j, k].SetActive(value: true);
 				}
 			}
-			shopDurability[j].text = string.Empty + Main.durabilityShop[j];
+			shopDurability[j].text = "" + Main.durabilityShop[j];
 			shopLevel[j].text = Main.mainTXT[17] + Main.levelShop[j];
-			shopPriceTags[j].text = string.Empty + Main.myEquipPriceShop[j];
+			shopPriceTags[j].text = "" + Main.myEquipPriceShop[j];
 		}
 		// The state is Forge only while owned gear is converted, and is set to Shop afterwards.
 		DCManager.Instance.myState = DC.gameState.Forge;
@@ -282,9 +282,9 @@ public class UIShop : MonoBehaviour
 					equipTag[l, m].SetActive(value: true);
 				}
 			}
-			equipDurability[l].text = string.Empty + Main.durability[l + rowOffset];
-			equipLevel[l].text = string.Empty + Main.level[l + rowOffset];
-			equipPriceTags[l].text = string.Empty + Main.myEquipPrice[l + rowOffset];
+			equipDurability[l].text = "" + Main.durability[l + rowOffset];
+			equipLevel[l].text = "" + Main.level[l + rowOffset];
+			equipPriceTags[l].text = "" + Main.myEquipPrice[l + rowOffset];
 		}
 		InitWeaponSlot();
 		DCManager.Instance.myState = DC.gameState.Shop;
@@ -399,8 +399,8 @@ public class UIShop : MonoBehaviour
 				InfoWeapon[i].SetActive(value: true);
 				Weapon[i].SetActive(value: true);
 				equipLevel[i].text = Main.mainTXT[17] + Main.level[i + rowOffset];
-				equipDurability[i].text = string.Empty + Main.durability[i + rowOffset];
-				equipPriceTags[i].text = string.Empty + Main.myEquipPrice[i + rowOffset];
+				equipDurability[i].text = "" + Main.durability[i + rowOffset];
+				equipPriceTags[i].text = "" + Main.myEquipPrice[i + rowOffset];
 				DCManager.Instance.myState = DC.gameState.Forge;
 				equipItem[i].GetComponent<Equipment>().ConvertEquip(i + rowOffset);
 				DCManager.Instance.myState = DC.gameState.Shop;
@@ -631,7 +631,7 @@ public class UIShop : MonoBehaviour
 					{
 						AudioController.Play("Coin");
 						Main.TotalCash -= Main.myEquipPriceShop[buyItem];
-						CashTxt.text = string.Empty + Main.TotalCash;
+						CashTxt.text = "" + Main.TotalCash;
 						Dialog.SetActive(value: false);
 						textVendor.text = Main.shopTXT[3];
 						Main.myEquipType[freeSlot] = Main.myEquipTypeShop[buyItem];
@@ -716,7 +716,7 @@ public class UIShop : MonoBehaviour
 				// Selling credits the stored resale price. If the item was equipped, the matching
 				// durability is zeroed.
 				Main.TotalCash += Main.myEquipPrice[sellItem + rowOffset];
-				CashTxt.text = string.Empty + Main.TotalCash;
+				CashTxt.text = "" + Main.TotalCash;
 				Dialog.SetActive(value: false);
 				textVendor.text = Main.shopTXT[3];
 				if (Main.equiped[sellItem + rowOffset] && (Main.myEquipType[sellItem + rowOffset] == (int)DC.equipType.Sword || Main.myEquipType[sellItem + rowOffset] == (int)DC.equipType.Mace))
